@@ -1,0 +1,28 @@
+using UnityEngine;
+using CinemaDirector;
+
+[CutsceneItem("Match3", "SetCarWheelsAnim", CutsceneItemGenre.ActorItem)]
+public class SetCarWheels : CinemaActorEvent
+{
+    public bool rotate = true;
+
+    public override void Trigger(UnityEngine.GameObject Actor)
+    {
+        // Only the actor track group with ID 74 is affected, and any other actor passes through
+        // untouched.
+        if (ActorTrackGroup.ActorID == 74)
+        {
+            var animator = Actor.GetComponentsInChildren<Animator>();
+
+            if (animator != null && animator.Length > 0)
+            {
+                for (int i = 0; i < animator.Length; i++)
+                {
+                    // Every child animator gets the same flag, so false freezes all of them where
+                    // they stand and true resumes them.
+                    animator[i].enabled = rotate;
+                }
+            }
+        }
+    }
+}
