@@ -50,6 +50,13 @@ public class GameLauncher : MonoBehaviour
 	void Start()
     {
 		_gameState.ChangeState(StateType.Start);
+		// The launch logo shows for a second, then fades out.
+		Invoke("LogoFadeOut", 1f);
+	}
+
+	void LogoFadeOut()
+	{
+		SharpCore.Messaging.Messenger.Default.Publish("LogoFadeOut", null);
 	}
 
 	void CleanNotification()

@@ -3,6 +3,7 @@ using Loxodon.Framework.Bundles;
 using Loxodon.Framework.Contexts;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Scene = UnityEngine.SceneManagement.Scene;
 
 /// <summary>
 /// Loads a scene from the scene config table and smooths the reported progress. Update must be

@@ -411,7 +411,7 @@ public class MainPanelControl : BaseWindow
     /// </summary>
     void CheckGuide()
     {
-        if (!PlayerData.instance.IsFinishGuide)
+        if (PlayerData.instance.IsFinishGuide == 0)
         {
             // GuideId -2 marks the very first run: the main panel is hidden and story point 1 is
             // played instead.
@@ -1984,7 +1984,7 @@ public class MainPanelControl : BaseWindow
 
     void CheckDramaRed()
     {
-        if (PlayerData.instance.IsFinishDrama)
+        if (PlayerData.instance.IsFinishDrama != 0)
         {
             return;
         }

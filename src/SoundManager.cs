@@ -36,7 +36,7 @@ public class SoundManager : MonoBehaviour {
     public float BGMMinVolume = 0.2f;
     private int speed = 3;
     private float volumeTo = 1;
-    void Start () {
+    void Awake () {
         ApplicationContext context = Context.GetApplicationContext();
         _bundleManager = context.GetService<AssetBundleManager>();
     }

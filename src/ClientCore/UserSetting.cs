@@ -834,7 +834,7 @@ namespace ClientCore
             set { userData.DailyUpdate = value; }
         }
 
-        public int GuideID
+        public int GuideId
         {
             set { userData.GuideID = value; }
             get { return userData.GuideID; }

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>A fresh player for each test: an empty scene and record, the game's singletons dropped.</summary>
+    public static class GameHost
+    {
+        static readonly string Assets = FindAssets();
+
+        static string FindAssets()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (Directory.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets"))) return Path.Combine(d.FullName, "Assets");
+            throw new DirectoryNotFoundException("Assets");
+        }
+
+        /// <summary>Resets everything; the record starts empty unless keepRecord.</summary>
+        public static void Reset(bool keepRecord = false)
+        {
+            Host.Reset();
+            Host.DataPath = Assets;
+            Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            if (!keepRecord)
+                Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            ReloadPrefs();
+            Ads.AdNetwork.HasFill = true;
+            Assembly game = typeof(GameLauncher).Assembly;
+            foreach (Type type in game.GetTypes())
+            {
+                Type holder = type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(ClientCore.TSingleton<>) ? type.BaseType : type;
+                foreach (Type t in new[] { holder, type }.Distinct())
+                {
+                    if (t.IsGenericTypeDefinition) continue;
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                        if (!f.IsInitOnly && !f.IsLiteral && (f.FieldType == type || f.Name == "_singleton"))
+                            f.SetValue(null, null);
+                }
+            }
+            var handlers = typeof(SharpCore.Messaging.Messenger).GetField("_handlers", BindingFlags.Instance | BindingFlags.NonPublic);
+            ((System.Collections.IDictionary)handlers.GetValue(SharpCore.Messaging.Messenger.Default)).Clear();
+        }
+
+        /// <summary>PlayerPrefs are read again from the current folder, as a new start would.</summary>
+        public static void ReloadPrefs()
+        {
+            typeof(PlayerPrefs).GetField("_values", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
+
+        /// <summary>Starts the game as the Player does and runs frames.</summary>
+        public static GameLauncher Launch(int frames)
+        {
+            var launcher = new GameObject("GameLauncher").AddComponent<GameLauncher>();
+            Host.Frames(frames);
+            return launcher;
+        }
+
+        public static GameObject Window(string name)
+        {
+            return GameObject.Find("UIRoot/" + ((ClientCore.UILayer)Enum.Parse(typeof(ClientCore.UILayer), Layer(name))) + "/" + name);
+        }
+
+        static string Layer(string name)
+        {
+            var table = ClientCore.TSingleton<ClientCore.TableDB>.Singleton.UIConfigTable;
+            for (int i = 0; i < table.RowCount(); i++)
+                if (table.GetRowByIndex(i).m_Name == name) return ((ClientCore.UILayer)table.GetRowByIndex(i).layer).ToString();
+            return "Popup";
+        }
+    }
+}
