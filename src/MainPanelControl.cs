@@ -1509,6 +1509,8 @@ public class MainPanelControl : BaseWindow
 
             GameRecord.User.IsShowDoubleBonous = true;
             GameRecord.User.IsShowFreeStaminAd = true;
+            PlayerData.instance.NewDailyLogin = 1;
+            DailyCheck();
             TSingleton<GameRecord>.Singleton.SaveUser(true);
         }
     }

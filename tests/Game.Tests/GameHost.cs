@@ -61,17 +61,17 @@ namespace Game.Tests
             return launcher;
         }
 
-        public static GameObject Window(string name)
+        /// <summary>Starts the game with a player past the first story, waits for the loading screen and plays: the hall opens.</summary>
+        public static MainPanelControl Hall(bool keepRecord = false)
         {
-            return GameObject.Find("UIRoot/" + ((ClientCore.UILayer)Enum.Parse(typeof(ClientCore.UILayer), Layer(name))) + "/" + name);
-        }
-
-        static string Layer(string name)
-        {
-            var table = ClientCore.TSingleton<ClientCore.TableDB>.Singleton.UIConfigTable;
-            for (int i = 0; i < table.RowCount(); i++)
-                if (table.GetRowByIndex(i).m_Name == name) return ((ClientCore.UILayer)table.GetRowByIndex(i).layer).ToString();
-            return "Popup";
+            Reset(keepRecord);
+            ClientCore.GameRecord.User.GuideId = 0;
+            ClientCore.GameRecord.User.IsFinishGuide = 1;
+            Launch(1);
+            Host.Wait(5f);
+            ((UIBeginGame)ClientCore.UIManager.instance.GetWindow("BeginGame")).ClickPlay();
+            Host.Frames(2);
+            return MainPanelControl.instance;
         }
     }
 }

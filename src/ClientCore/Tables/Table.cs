@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -17,21 +16,12 @@ namespace ClientCore
         {
             _rows.Clear();
             _order.Clear();
-            string[] lines = File.ReadAllLines(path);
-            for (int i = 0; i < lines.Length; i++)
+            foreach (string line in File.ReadAllLines(path))
             {
-                string line = lines[i];
                 if (line.Trim().Length == 0 || line.StartsWith("#"))
                     continue;
                 var row = new T();
-                try
-                {
-                    row.MapData(new TabSerializer(line));
-                }
-                catch (Exception e)
-                {
-                    throw new FormatException(StringUtils.LinkText(Path.GetFileName(path), " line ", i + 1, ": ", e.Message), e);
-                }
+                row.MapData(new TabSerializer(line));
                 _rows[row.GetIndex()] = row;
                 _order.Add(row);
             }

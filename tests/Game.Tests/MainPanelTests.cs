@@ -1,0 +1,91 @@
+using System;
+using ClientCore;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MainPanelTests
+    {
+        static bool Shown(string window)
+        {
+            BaseWindow w = UIManager.instance.GetWindow(window);
+            return w != null && w.visible;
+        }
+
+        [Fact]
+        public void HallShowsTheRecordAndTheButtonsOpenTheirWindows()
+        {
+            MainPanelControl panel = GameHost.Hall();
+            Assert.Equal("5", panel.PhysicaCount.text);
+            Assert.Equal("0", panel.GoldCount.text);
+            Assert.Equal("1", panel.CurrentLevelCout.text);
+            Assert.Equal("Full", panel.textStaminaStatus.text);
+            Assert.Equal("start_easy", panel.StartImage.sprite.name);
+
+            GameRecord.User.silver = 250;
+            Assert.Equal("250", panel.GoldCount.text);
+
+            panel.OpenDiamondShop();
+            Assert.True(Shown("ClickGold"));
+            panel.OpenSetting();
+            Assert.False(Shown("MainPanel"));
+            Assert.True(Shown("GameSetting"));
+        }
+
+        [Fact]
+        public void QueuedActivitiesShowOneAtATimeInTypeOrder()
+        {
+            MainPanelControl panel = GameHost.Hall();
+            Host.Wait(1f);
+            panel.AddShowQueue(ACTIVITY_TYPE.LUCKLY);
+            panel.AddShowQueue(ACTIVITY_TYPE.GIFTBOX);
+            panel.AddShowQueue(ACTIVITY_TYPE.LUCKLY);
+            GoodsManager.Singleton.isPlayFilm = true;
+            panel.ShowWindow();
+            Host.Wait(1f);
+            Assert.False(Shown("GiftBox"));
+
+            GoodsManager.Singleton.isPlayFilm = false;
+            panel.ShowWindow();
+            Host.Wait(1f);
+            Assert.True(Shown("GiftBox"));
+            Assert.False(Shown("LuckyGuy"));
+            panel.ShowWindow();
+            Host.Wait(1f);
+            Assert.True(Shown("LuckyGuy"));
+            Assert.Equal("{\"showList\":[]}", PlayerData.instance.ShowActivity);
+        }
+
+        [Fact]
+        public void DailyWindowShowsOnceADayAndAMissedDayRestartsTheStreak()
+        {
+            GameHost.Hall();
+            Host.Wait(1f);
+            Assert.True(Shown("DailyLogin"));
+            Assert.Single(GameRecord.User.DailyLoginData);
+            GameRecord.Singleton.SaveUser(true);
+
+            GameHost.Hall(true);
+            Host.Wait(1f);
+            Assert.False(Shown("DailyLogin"));
+
+            GameRecord.User.lastDay--;
+            GameRecord.User.LastDayTime = DateTime.Now.AddDays(-1).ToString();
+            GameRecord.User.OnDay = 2;
+            GameRecord.User.DailyLoginData.Add(DateTime.Now.AddDays(-1).Day);
+            GameRecord.Singleton.SaveUser(true);
+            GameHost.Hall(true);
+            Host.Wait(1f);
+            Assert.True(Shown("DailyLogin"));
+            Assert.Equal(2, GameRecord.User.OnDay);
+
+            GameRecord.User.lastDay--;
+            GameRecord.User.LastDayTime = DateTime.Now.AddDays(-3).ToString();
+            GameRecord.Singleton.SaveUser(true);
+            GameHost.Hall(true);
+            Assert.Equal(1, GameRecord.User.OnDay);
+            Assert.Single(GameRecord.User.DailyLoginData);
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using ClientCore;
+using SharpCore.Messaging;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class RecordTests
+    {
+        [Fact]
+        public void RecordIsSavedEncodedAndLoadedByTheNextStart()
+        {
+            GameHost.Reset();
+            GameRecord.User.silver = 1234;
+            GameRecord.User.level = 4;
+            GameRecord.Singleton.SaveUser(true);
+            string saved = PlayerPrefs.GetString("UserSetting");
+            Assert.DoesNotContain("1234", saved);
+
+            GameHost.Reset(true);
+            Assert.Equal(1234, GameRecord.User.silver);
+            Assert.Equal(4, PlayerData.instance.level);
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("")]
+        public void ParseOfNothingStartsANewPlayer(string text)
+        {
+            GameHost.Reset();
+            var user = new UserSetting();
+            user.stamina = 1;
+            user.Parse(text);
+            Assert.Equal(5, user.stamina);
+            TSingleton<TableDB>.Singleton.LoadTables();
+            user.stamina = 1;
+            user.Parse(text);
+            Assert.Equal(TSingleton<TableDB>.Singleton.GameCofnigTable[1].m_InitStamina, user.stamina);
+        }
+
+        static List<string> Listen(params string[] names)
+        {
+            var heard = new List<string>();
+            foreach (string name in names)
+                Messenger.Default.Subscribe<UserSetting>(name, u => heard.Add(name + ":" + u.stamina));
+            return heard;
+        }
+
+        [Fact]
+        public void CurrenciesPublishOncePerRealChange()
+        {
+            GameHost.Reset();
+            List<string> heard = Listen("ChangeGold", "ChangeAP");
+            var user = new UserSetting();
+            user.silver = 10;
+            user.silver = 10;
+            user.linePower = 3;
+            user.linePower = 3;
+            Assert.Equal(new[] { "ChangeGold:5", "ChangeAP:5" }, heard);
+        }
+
+        [Fact]
+        public void StaminaPublishesBeforeItStores()
+        {
+            GameHost.Reset();
+            List<string> heard = Listen("ChangeStamina");
+            var user = new UserSetting();
+            user.stamina = 2;
+            user.stamina = 2;
+            Assert.Equal(new[] { "ChangeStamina:5" }, heard);
+            Assert.Equal(2, user.stamina);
+        }
+
+        [Fact]
+        public void NegativeBoosterCountReadsAsZero()
+        {
+            GameHost.Reset();
+            var user = new UserSetting();
+            user.Parse("{\"itemZhaDanCount\":-3}");
+            Assert.Equal(0, user.itemZhaDanCount);
+            user.itemZhaDanCount = 2;
+            Assert.Equal(2, user.itemZhaDanCount);
+        }
+
+        [Fact]
+        public void LevelReportsOnlyAChange()
+        {
+            GameHost.Reset();
+            var levels = new List<string>();
+            StatManager.instance.Add(new PrintStatSpy(levels));
+            List<string> heard = Listen("ChangeLevel");
+            var user = new UserSetting();
+            user.level = 1;
+            user.level = 2;
+            Assert.Single(heard);
+            Assert.Equal(new[] { "UserLevel" }, levels);
+        }
+
+        class PrintStatSpy : PrintStat
+        {
+            readonly List<string> _events;
+
+            public PrintStatSpy(List<string> events) : base("spy") { _events = events; }
+
+            public override void Event(string name, Dictionary<string, string> param) { _events.Add(name); }
+        }
+    }
+}
