@@ -40,6 +40,9 @@ public class UIHolidayGift : BaseWindow
 {
     public static int ShowCount;
 
+    /// <summary>Why the window closed: 1 when a purchase closed it.</summary>
+    public int chooseCount;
+
     protected override void OnShow(params object[] param)
     {
         base.OnShow(param);
