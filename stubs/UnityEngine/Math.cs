@@ -355,8 +355,8 @@ namespace UnityEngine
 
         public static float value { get { return (float)_random.NextDouble(); } }
 
-        /// <summary>Integers: min inclusive, max exclusive (min when max is not above it).</summary>
-        public static int Range(int min, int max) { return max <= min ? min : _random.Next(min, max); }
+        /// <summary>Integers: min inclusive, max exclusive; when max is below min, from max + 1 to min.</summary>
+        public static int Range(int min, int max) { return max < min ? min - _random.Next(0, min - max) : max == min ? min : _random.Next(min, max); }
 
         /// <summary>Floats: both ends inclusive.</summary>
         public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }

@@ -15,6 +15,10 @@ namespace ClientCore
         /// <summary>How often the player came back to the hall from a level.</summary>
         public int BackMainSceneCount;
         public bool _isVictoryShowRandomAd;
+        /// <summary>The bought hot dogs whose guests are still on the map.</summary>
+        public int HotDogsCount;
+        /// <summary>True while hot-dog guests act and the player waits for them.</summary>
+        public bool isInHotDogPlayerActionAi;
 
         private GoodsManager()
         {
