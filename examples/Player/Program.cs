@@ -2,7 +2,7 @@
 // creates the first scene's object carrying GameLauncher and runs frames. Commands come from
 // standard input, one a line, as the user's touches and keys:
 //   frames N | wait SECONDS | key KEYCODE | send OBJECTPATH METHOD [ARG...] | show | quit
-// Options: --data DIR (where PlayerPrefs are kept).
+// Options: --data DIR (where PlayerPrefs are kept); --editor (the editor's start, EditorLauncher).
 using System;
 using System.IO;
 using System.Linq;
@@ -20,7 +20,8 @@ static class Program
         int data = Array.IndexOf(args, "--data");
         if (data >= 0 && data + 1 < args.Length) Host.PersistentDataPath = Path.GetFullPath(args[data + 1]);
 
-        new GameObject("GameLauncher").AddComponent<GameLauncher>();
+        if (Array.IndexOf(args, "--editor") >= 0) new GameObject("EditorLauncher").AddComponent<EditorLauncher>();
+        else new GameObject("GameLauncher").AddComponent<GameLauncher>();
 
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -20,10 +20,9 @@ namespace Loxodon.Framework.Services
         readonly Dictionary<Type, object> _byType = new Dictionary<Type, object>();
         readonly Dictionary<string, object> _byName = new Dictionary<string, object>();
 
-        /// <summary>Registers target as the service of type T (replacing an earlier one).</summary>
+        /// <summary>Registers target as the service of type T (replacing an earlier one); null is allowed.</summary>
         public void Register<T>(T target)
         {
-            if (target == null) throw new ArgumentNullException("target");
             _byType[typeof(T)] = target;
         }
 

@@ -27,7 +27,7 @@ namespace ClientCore
         }
 
         /// <summary>Loads every bundle whose priority is at most maxPriority, then calls back; over frames when async.</summary>
-        public void PreLoadBundles(int maxPriority, Action onCompleted, bool async)
+        public void PreLoadBundles(int maxPriority, Action onCompleted, bool async = false)
         {
             Load(b => b.Priority <= maxPriority && !b.Name.StartsWith(IconBundlePrefix), onCompleted, async);
         }
