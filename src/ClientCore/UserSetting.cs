@@ -864,16 +864,32 @@ namespace ClientCore
             get { return userData.ContinuousFailLevels; }
         }
 
-        public string mariaPosition
+        /// <summary>Maria's saved map position (stored as "x|y|z").</summary>
+        public Vector3 mariaPosition
         {
-            set { userData.mariaPosition = value; }
-            get { return userData.mariaPosition; }
+            set { userData.mariaPosition = FormatVector(value); }
+            get { return ParseVector(userData.mariaPosition); }
         }
 
-        public string mariaPositiontemp
+        /// <summary>Maria's position kept while a film moves her; zero when none is kept.</summary>
+        public Vector3 mariaPositiontemp
         {
-            set { userData.mariaPositiontemp = value; }
-            get { return userData.mariaPositiontemp; }
+            set { userData.mariaPositiontemp = FormatVector(value); }
+            get { return ParseVector(userData.mariaPositiontemp); }
+        }
+
+        private static string FormatVector(Vector3 v)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}", v.x, v.y, v.z);
+        }
+
+        private static Vector3 ParseVector(string s)
+        {
+            if (string.IsNullOrEmpty(s))
+                return Vector3.zero;
+            string[] parts = s.Split('|');
+            Func<int, float> at = i => float.Parse(parts[i], System.Globalization.CultureInfo.InvariantCulture);
+            return new Vector3(at(0), at(1), at(2));
         }
 
         public string mariaRotation

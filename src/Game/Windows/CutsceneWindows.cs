@@ -1,0 +1,72 @@
+using System;
+using ClientCore;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>The buy-task box a cutscene shows; closing it calls the action it was shown with (the cutscene's Play).</summary>
+public class UIBuyTaskBox : BaseWindow
+{
+    private Action _onClose;
+
+    protected override void OnShow(params object[] param)
+    {
+        _onClose = param.Length > 0 ? param[0] as Action : null;
+    }
+
+    protected override void OnHide()
+    {
+        Action onClose = _onClose;
+        _onClose = null;
+        if (onClose != null)
+            onClose();
+    }
+}
+
+/// <summary>A dialog bubble over a character's head: shown with (kind, text, head target, scene camera), it follows the target on screen.</summary>
+public class UIDialogBubble : BaseWindow
+{
+    public Text content;
+    public ContentSizeFitter SizeFitter;
+
+    private Transform _target;
+    private Camera _camera;
+
+    protected override void OnShow(params object[] param)
+    {
+        content.text = (string)param[1];
+        _target = (Transform)param[2];
+        _camera = (Camera)param[3];
+        LateUpdate();
+    }
+
+    void LateUpdate()
+    {
+        if (_target != null && _camera != null)
+            transform.position = _camera.WorldToScreenPoint(_target.position);
+    }
+
+    /// <summary>Empties the bubble and gives it back its default fit for the next text.</summary>
+    public void ResetBubble()
+    {
+        content.text = string.Empty;
+        SizeFitter.horizontalFit = ContentSizeFitter.FitMode.Unconstrained;
+        _target = null;
+    }
+}
+
+/// <summary>The story window; a cutscene shows it with the reward of a day (DailyReward row).</summary>
+public class UIDrama : BaseWindow
+{
+    public Text rewardText;
+
+    /// <summary>Shows the gold reward of the day dayId.</summary>
+    public void InitReward(int dayId)
+    {
+        rewardText.text = TSingleton<TableDB>.Singleton.DailyRewardTable[dayId].m_GoldAward.ToString();
+    }
+}
+
+/// <summary>The new-day notice of a cutscene.</summary>
+public class UINewDay : BaseWindow
+{
+}
