@@ -109,7 +109,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FirstRunPlaysStoryOneThroughToTheHall()
+        public void FirstRunPlaysStoryOneToItsEndAndQueuesTheDrama()
         {
             GameHost.Reset();
             EnterHall(true);
