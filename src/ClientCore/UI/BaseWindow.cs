@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// A window of the UI root, made by UIManager from its prefab. Its lifecycle: OnCreated once when
 /// loaded, OnInited before the first show, OnShow and ShowEffect on every show, OnBeforeHide and
-/// OnHide on every hide, OnDestroy when destroyed.
+/// OnHide on every hide, OnDestroy when destroyed. A window counts as visible once its show has
+/// run, so hiding a window that is still being shown for the first time does nothing.
 /// </summary>
 public class BaseWindow : MonoBehaviour
 {
@@ -32,7 +33,6 @@ public class BaseWindow : MonoBehaviour
     public void Show(object[] param)
     {
         gameObject.SetActive(true);
-        visible = true;
         MapCamera mapCamera = FindObjectOfType<MapCamera>();
         if (lockCamera && mapCamera != null)
             mapCamera.operable = false;
@@ -43,6 +43,7 @@ public class BaseWindow : MonoBehaviour
         }
         OnShow(param);
         ShowEffect();
+        visible = true;
     }
 
     public void Hide()
