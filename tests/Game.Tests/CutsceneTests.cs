@@ -64,15 +64,21 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(74, false)]
-        [InlineData(38, true)]
-        public void CarWheelsStopOnlyOnTheCarActor(int actorId, bool stillTurning)
+        [InlineData(38, 0)]
+        [InlineData(74, 15)]
+        public void SwitchBrunoAIStopsBrunoOnlyForActor38(int actorId, int animAfterWait)
         {
             GameHost.Reset();
-            Play("Car: ActorTrackGroup.ActorID = " + actorId, "Car: ActorTrackGroup.Actor = Car", "Car/Car/Wheel: Animator",
-                "Car/Track/Stop: SetCarWheels.rotate = False");
-            Host.Frame();
-            Assert.Equal(stillTurning, GameObject.Find("Film/Car/Car/Wheel").GetComponent<Animator>().enabled);
+            PlayerData.instance.BrunoInstrumentType = (int)BrunoType.Cello;
+            Play("Bruno: ActorTrackGroup.ActorID = " + actorId, "Bruno: ActorTrackGroup.Actor = Bruno",
+                "Bruno/Bruno: Animator", "Bruno/Bruno: splineMove", "Bruno/Bruno: ItemList.Items = Cello, Accordion",
+                "Bruno/Bruno: BrunoAI.waitTime = 1", "Bruno/Track/Stop: SwitchBrunoAI.On = False", "Bruno/Track/Stop: SwitchBrunoAI.Firetime = 0.5");
+            GameObject bruno = GameObject.Find("Film/Bruno/Bruno");
+            Animator anim = bruno.GetComponent<Animator>();
+            bruno.GetComponent<BrunoAI>().StartLoopPlay();
+            anim.SetInteger("BrunoInt", 0);
+            Host.Wait(1.5f);
+            Assert.Equal(animAfterWait, anim.GetInteger("BrunoInt"));
         }
 
         [Fact]
