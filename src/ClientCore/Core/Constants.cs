@@ -16,8 +16,11 @@ namespace ClientCore
         public static float DROP_SPEED_MODIFIER = 60f;
         public static float pieceDisappearTime = 0.2f;
 
-        public static int score_obstacle = 20;
+        /// <summary>The score of a crushed obstacle by its hp (1..3), and of each hit on one.</summary>
+        public static int[] score_obstacle = { 20, 40, 60 };
         public static int score_obstacle_per_hp = 10;
+        /// <summary>The score of a crushed piece.</summary>
+        public static int score_piece = 60;
 
         /// <summary>How far below the start a flying reward dips before it arcs into its counter.</summary>
         public static float gapoffest = 2f;
