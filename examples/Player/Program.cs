@@ -1,7 +1,7 @@
 // The start: does the Unity player's part. It points the stand-in engine at the Assets folder,
 // creates the first scene's object carrying GameLauncher and runs frames. Commands come from
 // standard input, one a line, as the user's touches and keys:
-//   frames N | wait SECONDS | key KEYCODE | send OBJECTPATH METHOD [ARG...] | show | quit
+//   frames N | wait SECONDS | key KEYCODE | send OBJECTPATH METHOD [ARG...] | show [OBJECTPATH] | quit
 // Options: --data DIR (where PlayerPrefs are kept).
 using System;
 using System.IO;
@@ -35,7 +35,7 @@ static class Program
                     case "wait": Host.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Host.Frame(); break;
                     case "send": Send(words[1], words[2], words.Skip(3).ToArray()); break;
-                    case "show": Show(); break;
+                    case "show": if (words.Length > 1) ShowObject(words[1]); else Show(); break;
                     case "quit": Host.Quit(); return 0;
                     default: Console.WriteLine("unknown command: " + words[0]); break;
                 }
@@ -87,6 +87,16 @@ static class Program
         Console.WriteLine(text.ToString());
     }
 
+    /// <summary>One object of the scene with its children, e.g. the board's pieces.</summary>
+    static void ShowObject(string path)
+    {
+        GameObject target = GameObject.Find(path);
+        if (target == null) { Console.WriteLine("no active object " + path); return; }
+        var text = new StringBuilder();
+        Describe(target.transform, 0, text);
+        Console.Write(text.ToString());
+    }
+
     static void Describe(Transform t, int depth, StringBuilder text)
     {
         text.Append(' ', depth * 2).Append(depth == 0 ? "[" + t.name + "]" : t.name);
@@ -98,6 +108,7 @@ static class Program
         if (image != null && image.fillAmount < 1f) text.Append(" fill=").Append(image.fillAmount.ToString("0.00"));
         Animator animator = t.GetComponent<Animator>();
         if (animator != null && animator.GetInteger("state") != 0) text.Append(" state=").Append(animator.GetInteger("state"));
+        if (t.GetComponent<SpriteRenderer>() != null) text.Append(" at ").Append(t.position.x.ToString("0.0")).Append(' ').Append(t.position.y.ToString("0.0"));
         text.AppendLine();
         foreach (Transform child in t) Describe(child, depth + 1, text);
     }

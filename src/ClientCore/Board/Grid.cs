@@ -64,6 +64,8 @@ namespace ClientCore
             middlePiece = null;
             below.middlePiece = piece;
             piece.y = below.y;
+            piece.refreshComponent();
+            PieceCreater.nameByCell(piece);
             piece.dropFromGrid = this;
             isDroping = true;
             Vector3 to = Common.getPiecePosition(below.x, below.y);
@@ -115,6 +117,7 @@ namespace ClientCore
             streamPiece.layer = "jam";
             streamPiece.m_piece = BasePiece.InstantiatePiece("stream");
             streamPiece.createPiece();
+            PieceCreater.nameByCell(streamPiece);
             GridManager.Instance().targetManager.reduceTarget(streamPiece.id);
         }
     }

@@ -164,6 +164,7 @@ namespace ClientCore
                 grid.middlePiece.y = grid.y;
                 grid.middlePiece.setPosition(grid.x, grid.y);
                 grid.middlePiece.refreshComponent();
+                PieceCreater.nameByCell(grid.middlePiece);
             }
         }
 

@@ -8,6 +8,12 @@ namespace ClientCore
         /// <summary>Obstacle.tab's layer numbers (0..3) as the board's layer names.</summary>
         private static readonly string[] Layers = { "under", "bottom", "middle", "top" };
 
+        /// <summary>Names the piece's object after its cell and itself, e.g. "2_0_red", so that it can be told apart.</summary>
+        public static void nameByCell(BasePiece piece)
+        {
+            piece.gameObject.name = piece.x + "_" + piece.y + "_" + piece.name;
+        }
+
         public static BasePiece createPieceByConfigName(string name, int x, int y)
         {
             Table<TablePiece> pieces = TSingleton<TableDB>.Singleton.PieceTable;
@@ -25,11 +31,12 @@ namespace ClientCore
                     piece.hp = 1;
                     piece.moveable = true;
                     piece.crushScore = Constants.score_piece;
-                    // A plain or special piece matches by its colour: "red_striped_v" is red.
-                    if (row.m_PieceType != 3)
+                    // A plain (1) or special (2) piece matches by its colour: "red_striped_v" is red.
+                    if (row.m_PieceType <= 2)
                         piece.pieceColor = name.Split('_')[0];
                     piece.m_piece = BasePiece.InstantiatePiece(name);
                     piece.createPiece();
+                    nameByCell(piece);
                     return piece;
                 }
             }
@@ -59,6 +66,7 @@ namespace ClientCore
             id = _id;
             m_piece = InstantiatePiece(name);
             createPiece();
+            PieceCreater.nameByCell(this);
         }
 
         public override void createPiece()

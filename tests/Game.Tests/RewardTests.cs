@@ -1,0 +1,70 @@
+using ClientCore;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class RewardTests
+    {
+        [Theory]
+        [InlineData(true, 2)]
+        [InlineData(false, 1)]
+        public void VictoryPaysTheLevelGoldDoubledOnlyByAWatchedVideo(bool videoFills, int times)
+        {
+            BoardTests.StartLevelFromHall();
+            Ads.AdNetwork.HasFill = videoFills;
+            Placeholders.Make("TestLevel", "MeshRenderer", "TestLevel");
+            Host.Frame();
+            int silver = CurrencyManager.instance.Silver;
+            Host.PressKey(KeyCode.C);
+            Host.Frame();
+            GameObject window = GameHost.Window("GameVictory");
+            Assert.True(window.activeSelf);
+            Assert.Equal(2, GameRecord.User.level);
+
+            // A watched video doubles the reward, counts it up and pays; without one the player closes the window.
+            window.SendMessage("Watch");
+            Host.Wait(3.5f);
+            if (!videoFills)
+            {
+                Assert.Equal(silver, CurrencyManager.instance.Silver);
+                window.SendMessage("GameVictory");
+                Host.Wait(1.5f);
+            }
+            int reward = TSingleton<TableDB>.Singleton.LevelGoldTable[1].m_LevelBaseAward;
+            Assert.Equal(silver + reward * times, CurrencyManager.instance.Silver);
+            Assert.False(window.activeSelf);
+            // The next level is entered.
+            Host.Wait(3f);
+            Assert.Equal(2, GridManager.Instance().getLevelConfig().getIntLevelName());
+        }
+
+        [Theory]
+        [InlineData(RewardType.BombType)]
+        [InlineData(RewardType.RainbowType)]
+        [InlineData(RewardType.ZhaYaoType)]
+        [InlineData(RewardType.HammerType)]
+        public void ProfitsPayGoldAndTheirBoosterIntoTheSavedRecord(RewardType booster)
+        {
+            GameHost.Reset();
+            GameRecord.User.IsFinishGuide = 1;
+            GameHost.Launch(10);
+            Host.Wait(3f);
+            GameHost.Window("BeginGame").SendMessage("ClickPlay");
+            Host.Wait(8f);
+            int silver = CurrencyManager.instance.Silver;
+            UIManager.instance.ShowWindow("GetProfits", new object[] { 300, true, booster, 2 });
+            GameHost.Window("GetProfits").SendMessage("GetReward");
+            Host.Wait(1f);
+
+            // The player quits and starts again: the record is read back.
+            Host.Quit();
+            GameHost.Reset(true);
+            UserSetting user = GameRecord.User;
+            Assert.Equal(silver + 300, user.silver);
+            int[] counts = { 0, user.itemZhaDanCount, user.itemCaihongCount, user.itemZhaYaoCount, user.itemChuiziCount };
+            for (int i = 1; i < counts.Length; i++)
+                Assert.Equal(i == (int)booster ? 2 : 0, counts[i]);
+        }
+    }
+}
