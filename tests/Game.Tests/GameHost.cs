@@ -61,6 +61,13 @@ namespace Game.Tests
             return launcher;
         }
 
+        /// <summary>The loaded window's object, or null.</summary>
+        public static GameObject Window(string name)
+        {
+            BaseWindow window = ClientCore.UIManager.instance.GetWindow(name);
+            return window == null ? null : window.gameObject;
+        }
+
         /// <summary>Starts the game with a player past the first story, waits for the loading screen and plays: the hall opens.</summary>
         public static MainPanelControl Hall(bool keepRecord = false)
         {
