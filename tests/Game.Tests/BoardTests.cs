@@ -13,12 +13,7 @@ namespace Game.Tests
         /// <summary>Starts the player's level as the hall does: launch (guide done), Play, then the main panel's start.</summary>
         internal static GridManager StartLevelFromHall()
         {
-            GameHost.Reset();
-            GameRecord.User.IsFinishGuide = 1;
-            GameHost.Launch(10);
-            Host.Wait(3f);
-            GameHost.Window("BeginGame").SendMessage("ClickPlay");
-            Host.Wait(8f);
+            GameHost.Hall();
             GameHost.Window("MainPanel").SendMessage("OpenStartGame");
             Host.Wait(3f);
             return GridManager.Instance();

@@ -46,12 +46,7 @@ namespace Game.Tests
         [InlineData(RewardType.HammerType)]
         public void ProfitsPayGoldAndTheirBoosterIntoTheSavedRecord(RewardType booster)
         {
-            GameHost.Reset();
-            GameRecord.User.IsFinishGuide = 1;
-            GameHost.Launch(10);
-            Host.Wait(3f);
-            GameHost.Window("BeginGame").SendMessage("ClickPlay");
-            Host.Wait(8f);
+            GameHost.Hall();
             int silver = CurrencyManager.instance.Silver;
             UIManager.instance.ShowWindow("GetProfits", new object[] { 300, true, booster, 2 });
             GameHost.Window("GetProfits").SendMessage("GetReward");

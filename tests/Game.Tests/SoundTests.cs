@@ -52,9 +52,9 @@ namespace Game.Tests
         {
             SoundManager sm = InHall();
             sm.SwitchScene(SceneType.GAME);
-            Assert.Equal("sfx_piece_land", sm.GetAudioClip(12).name);
-            sm.PlayAudio(12);
-            Assert.Equal("sfx_piece_land", sm.sound.oneShots.Single().name);
+            Assert.Equal("sfx_level_start", sm.GetAudioClip(3).name);
+            sm.PlayAudio(3);
+            Assert.Equal("sfx_level_start", sm.sound.oneShots.Single().name);
         }
 
         [Fact]
@@ -64,9 +64,9 @@ namespace Game.Tests
             var logs = new List<string>();
             Application.LogCallback onLog = (text, trace, type) => logs.Add(type + " " + text);
             Application.logMessageReceived += onLog;
-            sm.PlayAudio(12);
+            sm.PlayAudio(3);
             Application.logMessageReceived -= onLog;
-            Assert.Contains("Error clip sfx_piece_land is null", logs);
+            Assert.Contains("Error clip sfx_level_start is null", logs);
             Assert.Empty(sm.sound.oneShots);
         }
 
