@@ -1,16 +1,8 @@
-// Stand-in for Firebase's core (namespace Firebase): the app object. There is no Firebase
-// project or device here; the app only exists so that the other stand-ins have their home.
+// Stand-in for Firebase's core (namespace Firebase): the game names the namespace but calls nothing
+// of it, so it holds only the app's type. There is no Firebase project or device here.
 namespace Firebase
 {
     public sealed class FirebaseApp
     {
-        static readonly FirebaseApp defaultInstance = new FirebaseApp("[DEFAULT]");
-
-        FirebaseApp(string name) { Name = name; }
-
-        /// <summary>The app that the game uses.</summary>
-        public static FirebaseApp DefaultInstance { get { return defaultInstance; } }
-
-        public string Name { get; private set; }
     }
 }

@@ -112,11 +112,6 @@ namespace Loxodon.Framework.Bundles
             if (data == null) throw new FormatException("The bundle manifest is empty.");
             return new BundleManifest(data.Bundles, data.Version, data.DefaultVariant);
         }
-
-        public string ToJson()
-        {
-            return JsonSerializer.Serialize(new ManifestData { Version = Version, DefaultVariant = DefaultVariant, Bundles = _bundles.ToList() }, Options);
-        }
     }
 
     public interface IBundleManifestLoader

@@ -1,27 +1,13 @@
-// Stand-in for the Loxodon Framework (Loxodon.Framework.Utilities): running work on the main thread
-// at the next frame (Host.Tick), and the frame steps that the other Loxodon stand-ins use.
+// Stand-in for the Loxodon Framework (Loxodon.Framework.Utilities): the frame steps that the other
+// Loxodon stand-ins use (bundle and scene loading over frames); the game names the namespace.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace Loxodon.Framework.Utilities
 {
-    public static class Executors
-    {
-        /// <summary>Runs action at the next frame's Host.Tick, on the frame loop's thread.</summary>
-        public static void RunOnMainThread(Action action)
-        {
-            if (action == null) throw new ArgumentNullException("action");
-            FrameLoop.Add(() =>
-            {
-                action();
-                return true;
-            });
-        }
-    }
-
     /// <summary>Steps run once a frame at Host.Tick until they return true; Host.Reset drops them.</summary>
-    internal static class FrameLoop
+    public static class FrameLoop
     {
         static readonly object Lock = new object();
         static readonly List<Func<bool>> Steps = new List<Func<bool>>();
@@ -32,7 +18,7 @@ namespace Loxodon.Framework.Utilities
         }
 
         /// <summary>Adds a step; it first runs at the next Host.Tick (never inside this call).</summary>
-        internal static void Add(Func<bool> step)
+        public static void Add(Func<bool> step)
         {
             lock (Lock)
             {

@@ -1,17 +1,8 @@
-// Stand-in for the Loxodon Framework (Loxodon.Framework.Views): locating a view's prefab by name.
-using UnityEngine;
-
+// Stand-in for the Loxodon Framework (Loxodon.Framework.Views): the game names the namespace but
+// uses none of its views, so it holds only the view locator's type.
 namespace Loxodon.Framework.Views
 {
     public interface IUIViewLocator
     {
-        /// <summary>The view's asset of that name, or null.</summary>
-        T LoadView<T>(string name) where T : Object;
-    }
-
-    /// <summary>Finds views with Resources.Load.</summary>
-    public class ResourcesViewLocator : IUIViewLocator
-    {
-        public T LoadView<T>(string name) where T : Object { return Resources.Load<T>(name); }
     }
 }
