@@ -64,14 +64,65 @@ namespace SWS
         }
     }
 
+    /// <summary>What the movers share: the path, one event a waypoint, and where along the path they are.</summary>
+    public abstract class PathMover : MonoBehaviour
+    {
+        /// <summary>The path to walk.</summary>
+        public PathManager pathContainer;
+
+        /// <summary>One event a waypoint, invoked when the object reaches that waypoint.</summary>
+        public List<UnityEvent> events = new List<UnityEvent>();
+
+        /// <summary>The last waypoint reached.</summary>
+        public int currentPoint;
+
+        // Walking state: not part of the component's saved fields, so a copy made by Instantiate starts still.
+        [System.NonSerialized] protected Vector3[] points = new Vector3[0];
+        [System.NonSerialized] protected bool moving, paused;
+        [System.NonSerialized] protected int target, direction = 1, run;
+
+        /// <summary>Takes the path's points and heads for the first; false when there is nothing to walk.</summary>
+        protected bool BeginPath()
+        {
+            run++;
+            if (pathContainer == null)
+            {
+                Debug.LogWarning(name + ": " + GetType().Name + " has no path to walk");
+                moving = false;
+                return false;
+            }
+            points = pathContainer.GetPathPoints();
+            Route.FitEvents(events, points.Length);
+            moving = points.Length > 0;
+            paused = false;
+            currentPoint = 0;
+            target = 0;
+            direction = 1;
+            return moving;
+        }
+
+        /// <summary>
+        /// Invokes the reached waypoint's event and picks the next; -1 when this walk should not go on
+        /// (it ended, or the event stopped or restarted it). jump: a loop starts over at the next.
+        /// </summary>
+        protected int ReachWaypoint(int loopType, out bool jump)
+        {
+            jump = false;
+            int myRun = run;
+            currentPoint = target;
+            Route.Invoke(events, target);
+            if (run != myRun || !moving) return -1;
+            int next = Route.Next(target, points.Length, loopType, ref direction, out jump);
+            if (next < 0) moving = false;
+            return next;
+        }
+    }
+
     /// <summary>Moves its object along a path's waypoints.</summary>
-    public class splineMove : MonoBehaviour
+    public class splineMove : PathMover
     {
         public enum TimeValue { time, speed }
         public enum LoopType { none, loop, pingPong }
-
-        /// <summary>The path to walk.</summary>
-        public PathManager pathContainer;
 
         /// <summary>Units per second (TimeValue.speed) or seconds per segment (TimeValue.time).</summary>
         public float speed = 5f;
@@ -83,37 +134,13 @@ namespace SWS
         /// <summary>Whether the object first walks from where it is to the first waypoint (else it is put there).</summary>
         public bool moveToPath;
 
-        /// <summary>One event a waypoint, invoked when the object reaches that waypoint.</summary>
-        public List<UnityEvent> events = new List<UnityEvent>();
-
-        /// <summary>The last waypoint reached.</summary>
-        public int currentPoint;
-
-        // Walking state: not part of the component's saved fields, so a copy made by Instantiate starts still.
-        [System.NonSerialized] Vector3[] points = new Vector3[0];
-        [System.NonSerialized] bool moving, paused;
-        [System.NonSerialized] int target, direction = 1, run;
         [System.NonSerialized] Vector3 segmentStart;
         [System.NonSerialized] float segmentTime;
 
         /// <summary>Starts walking the path from its first waypoint.</summary>
         public void StartMove()
         {
-            run++;
-            if (pathContainer == null)
-            {
-                Debug.LogWarning(name + ": splineMove has no path to walk");
-                moving = false;
-                return;
-            }
-            points = pathContainer.GetPathPoints();
-            Route.FitEvents(events, points.Length);
-            moving = points.Length > 0;
-            paused = false;
-            currentPoint = 0;
-            target = 0;
-            direction = 1;
-            if (moving && !moveToPath) transform.position = points[0];
+            if (BeginPath() && !moveToPath) transform.position = points[0];
             segmentStart = transform.position;
             segmentTime = 0f;
         }
@@ -167,17 +194,9 @@ namespace SWS
         /// <summary>Invokes the reached waypoint's event and picks the next; false when this walk should not go on this frame.</summary>
         bool Reach()
         {
-            int myRun = run;
-            currentPoint = target;
-            Route.Invoke(events, target);
-            if (run != myRun || !moving) return false;
             bool jump;
-            int next = Route.Next(target, points.Length, (int)loopType, ref direction, out jump);
-            if (next < 0)
-            {
-                moving = false;
-                return false;
-            }
+            int next = ReachWaypoint((int)loopType, out jump);
+            if (next < 0) return false;
             if (jump) transform.position = points[next];
             target = next;
             segmentStart = transform.position;
@@ -187,44 +206,18 @@ namespace SWS
     }
 
     /// <summary>Moves its object along a path's waypoints through its NavMeshAgent.</summary>
-    public class navMove : MonoBehaviour
+    public class navMove : PathMover
     {
         public enum LoopType { none, loop, pingPong }
 
         const float FallbackSpeed = 3.5f;
 
-        public PathManager pathContainer;
-
         public LoopType loopType = LoopType.none;
-
-        /// <summary>One event a waypoint, invoked when the object reaches that waypoint.</summary>
-        public List<UnityEvent> events = new List<UnityEvent>();
-
-        /// <summary>The last waypoint reached.</summary>
-        public int currentPoint;
-
-        [System.NonSerialized] Vector3[] points = new Vector3[0];
-        [System.NonSerialized] bool moving, paused;
-        [System.NonSerialized] int target, direction = 1, run;
 
         /// <summary>Starts walking from where the object is to the first waypoint, then along the path.</summary>
         public void StartMove()
         {
-            run++;
-            if (pathContainer == null)
-            {
-                Debug.LogWarning(name + ": navMove has no path to walk");
-                moving = false;
-                return;
-            }
-            points = pathContainer.GetPathPoints();
-            Route.FitEvents(events, points.Length);
-            moving = points.Length > 0;
-            paused = false;
-            currentPoint = 0;
-            target = 0;
-            direction = 1;
-            if (moving) Head();
+            if (BeginPath()) Head();
         }
 
         public void Stop()
@@ -279,17 +272,9 @@ namespace SWS
                     if (budget < distance - 1e-5f) return;
                     budget = Mathf.Max(0f, budget - distance);
                 }
-                int myRun = run;
-                currentPoint = target;
-                Route.Invoke(events, target);
-                if (run != myRun || !moving) return;
                 bool jump;
-                int next = Route.Next(target, points.Length, (int)loopType, ref direction, out jump);
-                if (next < 0)
-                {
-                    moving = false;
-                    return;
-                }
+                int next = ReachWaypoint((int)loopType, out jump);
+                if (next < 0) return;
                 if (jump)
                 {
                     if (agent != null && agent.enabled) agent.Warp(points[next]);
