@@ -27,15 +27,8 @@ public class AdShowCallback
 /// The game's ads by Ad.tab id: it asks the ad network for rewarded videos and interstitials, and
 /// counts the videos watched each day against the row's maxCount.
 /// </summary>
-public class AdManager
+public class AdManager : TSingleton<AdManager>
 {
-    private static AdManager _instance;
-
-    public static AdManager instance
-    {
-        get { return _instance ?? (_instance = new AdManager()); }
-    }
-
     public void Init()
     {
         Debug.Log("[AdManager] init");

@@ -14,15 +14,8 @@ public enum CurrencyType
 }
 
 /// <summary>The player's gold (the record's silver).</summary>
-public class CurrencyManager
+public class CurrencyManager : TSingleton<CurrencyManager>
 {
-    private static CurrencyManager _instance;
-
-    public static CurrencyManager instance
-    {
-        get { return _instance ?? (_instance = new CurrencyManager()); }
-    }
-
     public int Silver
     {
         get { return GameRecord.User.silver; }
@@ -37,15 +30,8 @@ public class CurrencyManager
 }
 
 /// <summary>The player's line power: won in levels, spent on story points.</summary>
-public class LinePower
+public class LinePower : TSingleton<LinePower>
 {
-    private static LinePower _instance;
-
-    public static LinePower instance
-    {
-        get { return _instance ?? (_instance = new LinePower()); }
-    }
-
     public int linePower
     {
         get { return GameRecord.User.linePower; }
@@ -72,15 +58,8 @@ public class LinePower
 /// The player's stamina. Below the maximum (GameConfig row 1) one point comes back every
 /// StaminaPiece seconds after the record's staminaLastTime.
 /// </summary>
-public class Stamina
+public class Stamina : TSingleton<Stamina>
 {
-    private static Stamina _instance;
-
-    public static Stamina instance
-    {
-        get { return _instance ?? (_instance = new Stamina()); }
-    }
-
     private static TableGameConfig Config
     {
         get { return TSingleton<TableDB>.Singleton.GameCofnigTable[TableGameConfig.GAME_CONFIG_DEFAULT_ID]; }

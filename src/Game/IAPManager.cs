@@ -7,15 +7,9 @@ using UnityEngine;
 /// Buys in-app products by their GameIAP.tab id through the platform's store, and reports the
 /// answer: onSuccess with the product's row when paid, onFail otherwise.
 /// </summary>
-public class IAPManager
+public class IAPManager : TSingleton<IAPManager>
 {
-    private static IAPManager _instance;
     private readonly GooglePlayStore _store = new GooglePlayStore();
-
-    public static IAPManager instance
-    {
-        get { return _instance ?? (_instance = new IAPManager()); }
-    }
 
     public void BuyProductID(string productId, Action<TableIAP> onSuccess, Action onFail)
     {

@@ -5,15 +5,8 @@ using System;
 using System.Diagnostics;
 using ClientCore;
 
-public class NativeTools
+public class NativeTools : TSingleton<NativeTools>
 {
-    private static NativeTools _instance;
-
-    public static NativeTools instance
-    {
-        get { return _instance ?? (_instance = new NativeTools()); }
-    }
-
     public void Init()
     {
     }
@@ -25,15 +18,8 @@ public class NativeTools
     }
 }
 
-public class BugReportManager
+public class BugReportManager : TSingleton<BugReportManager>
 {
-    private static BugReportManager _instance;
-
-    public static BugReportManager instance
-    {
-        get { return _instance ?? (_instance = new BugReportManager()); }
-    }
-
     public void Init()
     {
         UnityEngine.Application.logMessageReceived -= OnLog;
@@ -47,15 +33,8 @@ public class BugReportManager
     }
 }
 
-public class PlayerWatcher
+public class PlayerWatcher : TSingleton<PlayerWatcher>
 {
-    private static PlayerWatcher _instance;
-
-    public static PlayerWatcher instance
-    {
-        get { return _instance ?? (_instance = new PlayerWatcher()); }
-    }
-
     public void UploadData(UserSetting user)
     {
         UnityEngine.Debug.Log("[PlayerWatcher] upload record, level " + user.level + ", " + user.Format().Length + " bytes");

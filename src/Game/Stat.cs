@@ -1,3 +1,4 @@
+using ClientCore;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -61,15 +62,9 @@ public interface IStat
 /// Reports the game's events to every analytics service added to it. A first event is reported
 /// only once for this install (kept in PlayerPrefs).
 /// </summary>
-public class StatManager
+public class StatManager : TSingleton<StatManager>
 {
-    private static StatManager _instance;
     private readonly List<IStat> _stats = new List<IStat>();
-
-    public static StatManager instance
-    {
-        get { return _instance ?? (_instance = new StatManager()); }
-    }
 
     public void Add(IStat stat)
     {
