@@ -45,6 +45,23 @@ namespace Game.Tests
             Assert.Equal(170, PlayerData.instance.BrunoInstrumentType);
         }
 
+        [Theory]
+        [InlineData("ShowCollectingBox.id = 3", "CollectingBox")]
+        [InlineData("ShowComeUpName", "ComeUPName")]
+        public void CutsceneWindowResumesThePausedCutsceneWhenItCloses(string item, string window)
+        {
+            GameHost.Reset();
+            GameHost.Launch(30);
+            Cutscene film = Play("Global/Track/Box: " + item, "Global/Track/Bruno: SetBrunoAI.Firetime = 1",
+                "Global/Track/Bruno: SetBrunoAI.musicalInstrumentType = Cello");
+            Host.Wait(1.5f);
+            Assert.Equal(Cutscene.CutsceneState.Paused, film.State);
+            Assert.Equal(169, PlayerData.instance.BrunoInstrumentType);
+            UIManager.instance.GetWindow(window).Close();
+            Host.Wait(1.5f);
+            Assert.Equal(170, PlayerData.instance.BrunoInstrumentType);
+        }
+
         [Fact]
         public void ActorEventShowsTheDialogBubbleOverItsActorThenCloses()
         {
@@ -120,7 +137,9 @@ namespace Game.Tests
             GameHost.Reset();
             EnterHall(true);
             Assert.True(GoodsManager.Singleton.isPlayFilm);
-            Assert.True(UIManager.instance.GetWindow("DialogBoxStart").visible);
+            var box = (UIDialogBoxStart)UIManager.instance.GetWindow("DialogBoxStart");
+            Assert.True(box.visible);
+            Assert.Equal(TSingleton<TableDB>.Singleton.CharactersDialogTable[1].m_Content, box.content.text);
             Host.Wait(4.5f);
             Assert.False(GoodsManager.Singleton.isPlayFilm);
             Assert.False(UIManager.instance.GetWindow("DialogBoxStart").visible);

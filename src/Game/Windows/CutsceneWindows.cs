@@ -3,14 +3,14 @@ using ClientCore;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The buy-task box a cutscene shows; closing it calls the action it was shown with (the cutscene's Play).</summary>
+/// <summary>A window a cutscene shows while it waits (buy task, collecting box, naming, letter, photo...); closing it calls the action among its show parameters (the cutscene's Play).</summary>
 public class UIBuyTaskBox : BaseWindow
 {
     private Action _onClose;
 
     protected override void OnShow(params object[] param)
     {
-        _onClose = param.Length > 0 ? param[0] as Action : null;
+        _onClose = Array.Find(param, p => p is Action) as Action;
     }
 
     protected override void OnHide()
@@ -19,6 +19,17 @@ public class UIBuyTaskBox : BaseWindow
         _onClose = null;
         if (onClose != null)
             onClose();
+    }
+}
+
+/// <summary>The opening dialog box of a story: shown with (dialog id), it shows that line of the CharactersDialog table.</summary>
+public class UIDialogBoxStart : BaseWindow
+{
+    public Text content;
+
+    protected override void OnShow(params object[] param)
+    {
+        content.text = TSingleton<TableDB>.Singleton.CharactersDialogTable[(int)param[0]].m_Content;
     }
 }
 
