@@ -50,7 +50,7 @@ static class Program
         return 0;
     }
 
-    /// <summary>Calls the method on the object's components, as a button or event wired to it would.</summary>
+    /// <summary>Calls the method on the object's components, as a button or event wired to it would, or raises a component's event (e.g. a button's onClick).</summary>
     static void Send(string path, string method, string[] args)
     {
         GameObject target = GameObject.Find(path);
@@ -63,6 +63,14 @@ static class Program
             object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
             try { m.Invoke(c, values); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            return;
+        }
+        foreach (Component c in target.GetComponents<Component>())
+        {
+            // A button's or toggle's event (e.g. onClick): its listeners run, as a tap does.
+            var unityEvent = c.GetType().GetField(method)?.GetValue(c) as UnityEngine.Events.UnityEvent;
+            if (unityEvent == null) continue;
+            unityEvent.Invoke();
             return;
         }
         Console.WriteLine("no receiver " + method + " on " + path);

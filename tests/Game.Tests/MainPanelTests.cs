@@ -51,7 +51,7 @@ namespace Game.Tests
             Host.Wait(1f);
             Assert.True(Shown("GiftBox"));
             Assert.False(Shown("LuckyGuy"));
-            panel.ShowWindow();
+            UIManager.instance.GetWindow("GiftBox").Close();
             Host.Wait(1f);
             Assert.True(Shown("LuckyGuy"));
             Assert.Equal("{\"showList\":[]}", PlayerData.instance.ShowActivity);

@@ -39,6 +39,36 @@ namespace Game.Tests
             Assert.Equal(2, GridManager.Instance().getLevelConfig().getIntLevelName());
         }
 
+        [Fact]
+        public void ProfitsOfANewDayShowAfterTheDailyWindowAndArePaidOnce()
+        {
+            GameHost.Hall();
+            for (int point = 1; point <= 11; point++)
+                GameRecord.User.finishPoint.Add(point);
+            GameRecord.User.progressPlot = 1;
+            GameRecord.User.lastDay--;
+            GameRecord.User.LastDayTime = System.DateTime.Now.AddDays(-1).ToString();
+            GameRecord.Singleton.SaveUser(true);
+            GameHost.Hall(true);
+            Host.Wait(1f);
+            UIManager.instance.GetWindow("DailyLogin").Close();
+            Host.Wait(1f);
+            var profits = (UIProfits)UIManager.instance.GetWindow("Profits");
+            Assert.True(profits.visible);
+            int sum = ProfitManager.instance.profitsCount, silver = CurrencyManager.instance.Silver;
+            Assert.InRange(sum, 100, 299);
+            Assert.Equal(sum.ToString(), profits.profitsText.text);
+
+            profits.TakeProfits();
+            GameHost.Window("GetProfits").SendMessage("GetReward");
+            Host.Wait(1f);
+            Assert.Equal(silver + sum, CurrencyManager.instance.Silver);
+            Assert.True(GameRecord.User.IsProfitsTime);
+            UIManager.instance.ShowWindow("Profits", Constants.EMPTY_PARAM);
+            profits.TakeProfits();
+            Assert.False(UIManager.instance.GetWindow("GetProfits").visible);
+        }
+
         [Theory]
         [InlineData(RewardType.BombType)]
         [InlineData(RewardType.RainbowType)]

@@ -93,6 +93,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PaidHolidayPackGrantsItsGoodsAndTheLastHidesTheHolidayButton()
+        {
+            MainPanelControl panel = GameHost.Hall();
+            GameRecord.User.IsHolidayGiftOpen = true;
+            GameRecord.User.HolidayGift.AddRange(new[] { 3016, 3017 });
+            panel.holidayGiftButton.SetActive(true);
+            panel.OpenHolidayGift();
+            var gift = (UIHolidayGift)UIManager.instance.GetWindow("HolidayGift");
+            Assert.True(gift.giftItems[1].gameObject.activeSelf);
+            int silver = CurrencyManager.instance.Silver, bombs = GameRecord.User.itemZhaDanCount;
+            BillingStore.ApproveNextPurchase();
+            gift.giftItems[0].BuyButton.onClick.Invoke();
+            Host.Frames(3);
+            Assert.Equal(silver + 300, CurrencyManager.instance.Silver);
+            Assert.Equal(bombs + 1, GameRecord.User.itemZhaDanCount);
+            Assert.Equal(new[] { 3017 }, GameRecord.User.HolidayGift);
+            Assert.True(panel.holidayGiftButton.activeSelf);
+
+            panel.OpenHolidayGift();
+            Assert.False(gift.giftItems[1].gameObject.activeSelf);
+            Assert.Equal(3017, gift.giftItems[0].GoodsId);
+            BillingStore.ApproveNextPurchase();
+            gift.giftItems[0].BuyButton.onClick.Invoke();
+            Host.Frames(3);
+            Assert.Empty(GameRecord.User.HolidayGift);
+            Assert.False(GameRecord.User.IsHolidayGiftOpen);
+            Assert.False(panel.holidayGiftButton.activeSelf);
+        }
+
+        [Fact]
         public void ActiveHintCountsDownToTheFoodFestivalEnd()
         {
             GameHost.Reset();

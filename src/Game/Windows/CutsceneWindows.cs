@@ -66,7 +66,7 @@ public class UIDialogBubble : BaseWindow
 }
 
 /// <summary>The story window; a cutscene shows it with the reward of a day (DailyReward row).</summary>
-public class UIDrama : BaseWindow
+public class UIDrama : UIQueuedWindow
 {
     public Text rewardText;
 

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using ClientCore;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>The food festival window; it is the current one while it exists.</summary>
 public class UIGourmetfestival : BaseWindow
@@ -35,18 +37,74 @@ public class UIGourmetfestival : BaseWindow
     }
 }
 
-/// <summary>The holiday gift window; ShowCount counts its showings since the gift opened.</summary>
-public class UIHolidayGift : BaseWindow
+/// <summary>A window of the hall's pop-up queue: when it hides, the main panel shows the next queued window.</summary>
+public class UIQueuedWindow : BaseWindow
+{
+    protected override void OnHide()
+    {
+        base.OnHide();
+        if (MainPanelControl.instance != null)
+            MainPanelControl.instance.ShowWindow();
+    }
+}
+
+/// <summary>The holiday gift window: one pack of GameRecord.User.HolidayGift a GiftItems; ShowCount counts its showings since the gift opened.</summary>
+public class UIHolidayGift : UIQueuedWindow
 {
     public static int ShowCount;
 
+    public GiftItems[] giftItems;
+
     /// <summary>Why the window closed: 1 when a purchase closed it.</summary>
     public int chooseCount;
+
+    protected override void OnCreated()
+    {
+        base.OnCreated();
+        // Each pack's buy button is bound once; the pack it sells is its GoodsId at the tap.
+        foreach (GiftItems item in giftItems)
+            item.GiftOnClick();
+    }
 
     protected override void OnShow(params object[] param)
     {
         base.OnShow(param);
         ShowCount++;
+        chooseCount = 0;
+        List<int> packs = GameRecord.User.HolidayGift;
+        for (int i = 0; i < giftItems.Length; i++)
+        {
+            giftItems[i].gameObject.SetActive(i < packs.Count);
+            if (i < packs.Count)
+            {
+                giftItems[i].GoodsId = packs[i];
+                giftItems[i].goldCount.text = TableDB.Singleton.GoodsTable[packs[i]].m_Count.ToString();
+            }
+        }
+    }
+}
+
+/// <summary>The restaurants' profits of the day; taking them pays them through GetProfits, once a day.</summary>
+public class UIProfits : UIQueuedWindow
+{
+    public Text profitsText;
+
+    protected override void OnShow(params object[] param)
+    {
+        base.OnShow(param);
+        profitsText.text = ProfitManager.instance.profitsCount.ToString();
+    }
+
+    /// <summary>Takes the day's profits, unless they were taken today.</summary>
+    public void TakeProfits()
+    {
+        if (!GameRecord.User.IsProfitsTime)
+        {
+            GameRecord.User.IsProfitsTime = true;
+            GameRecord.Singleton.SaveUser(true);
+            UIManager.instance.ShowWindow("GetProfits", new object[] { ProfitManager.instance.profitsCount, false, 0, 0, CurrencyType.PROFITS });
+        }
+        Close();
     }
 }
 
