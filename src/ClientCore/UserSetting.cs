@@ -530,9 +530,8 @@ namespace ClientCore
         }
 
         /// <summary>
-        /// Publishes "ChangeStamina" before the new value is stored, so a subscriber that reads
-        /// stamina during the event sees the previous amount. The value is stored even when it is
-        /// unchanged.
+        /// Stamina is stored encoded. The setter publishes "ChangeStamina" after storing a different
+        /// value, so subscribers read the new amount.
         /// </summary>
         public int stamina
         {
@@ -540,8 +539,10 @@ namespace ClientCore
             set
             {
                 if (value != stamina)
+                {
+                    userData.stamina = StringUtils.IntToBase64String(value);
                     Messenger.Default.Publish("ChangeStamina", this);
-                userData.stamina = StringUtils.IntToBase64String(value);
+                }
             }
         }
 

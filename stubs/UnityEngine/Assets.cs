@@ -2,7 +2,8 @@
 // clip, material or texture is a blank placeholder named after its file. Text assets are read from
 // their file. A prefab is a placeholder prefab: a text file, one line a component type name, or
 // "Type.field = value[, value...]" for a field that the prefab sets; a line "child/path: ..." says
-// the same of a child object (made if missing). Lines starting with '#' are comments.
+// the same of a child object (made if missing); "child/path: inactive" makes the child start
+// inactive. Lines starting with '#' are comments.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -179,6 +180,7 @@ namespace UnityEngine
                     line = line.Substring(colon + 1).Trim();
                     eq = line.IndexOf('=');
                 }
+                if (eq < 0 && line == "inactive") { target.SetActive(false); continue; }
                 if (eq < 0) { target.AddComponent(FindType(line)); continue; }
                 string member = line.Substring(0, eq).Trim();
                 int dot = member.LastIndexOf('.');

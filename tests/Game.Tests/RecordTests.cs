@@ -61,15 +61,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StaminaPublishesBeforeItStores()
+        public void StaminaMessageCarriesTheNewCount()
         {
             GameHost.Reset();
             List<string> heard = Listen("ChangeStamina");
             var user = new UserSetting();
             user.stamina = 2;
             user.stamina = 2;
-            Assert.Equal(new[] { "ChangeStamina:5" }, heard);
-            Assert.Equal(2, user.stamina);
+            Assert.Equal(new[] { "ChangeStamina:2" }, heard);
         }
 
         [Fact]

@@ -40,6 +40,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachLevelsVictoryPaysThatLevelsRewardAndEntersTheNext()
+        {
+            BoardTests.StartLevelFromHall();
+            Ads.AdNetwork.HasFill = false;
+            for (int level = 1; level <= 2; level++)
+            {
+                Placeholders.Make("TestLevel", "MeshRenderer", "TestLevel");
+                Host.Frame();
+                int silver = CurrencyManager.instance.Silver;
+                Host.PressKey(KeyCode.C);
+                Host.Frame();
+                GameHost.Window("GameVictory").SendMessage("GameVictory");
+                Host.Wait(1.5f);
+                Assert.Equal(silver + TSingleton<TableDB>.Singleton.LevelGoldTable[level].m_LevelBaseAward, CurrencyManager.instance.Silver);
+                Host.Wait(3f);
+                Assert.Equal(level + 1, GridManager.Instance().getLevelConfig().getIntLevelName());
+            }
+        }
+
+        [Fact]
         public void ProfitsOfANewDayShowAfterTheDailyWindowAndArePaidOnce()
         {
             GameHost.Hall();

@@ -40,6 +40,7 @@ namespace ClientCore
         {
             TableRowSceneConfig config = TSingleton<TableDB>.Singleton.SceneConfigTable[sceneId];
             Debug.Log(StringUtils.LinkText("Entered scene ", config.m_SceneName, " level ", level));
+            TSingleton<UIManager>.Singleton.OnSceneEntered();
             if (config.m_SceneType == (int)ClientCore.SceneType.GAME)
                 GridManager.Instance().StartLevel(level);
         }

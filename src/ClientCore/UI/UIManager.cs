@@ -160,6 +160,21 @@ namespace ClientCore
             UnityEngine.Object.Destroy(window.gameObject);
         }
 
+        /// <summary>
+        /// A scene is entered: the windows loaded for the scene that was left (their UIConfig row
+        /// names one scene type) are destroyed, so they are made anew for this one; the windows that
+        /// several scene types share stay.
+        /// </summary>
+        public void OnSceneEntered()
+        {
+            foreach (string name in new List<string>(_windows.Keys))
+            {
+                TableRowUIConfig config = FindConfig(name);
+                if (config != null && config.m_SceneType.Length == 1)
+                    DestroyWindow(name);
+            }
+        }
+
         /// <summary>Loads the bundles of a scene type, then calls back.</summary>
         public void PreLoadBundle(int sceneType, Action callback)
         {
