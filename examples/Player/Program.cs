@@ -1,7 +1,7 @@
 // The start: does the Unity player's part. It points the stand-in engine at the Assets folder,
 // creates the first scene's object carrying GameLauncher and runs frames. Commands come from
 // standard input, one a line, as the user's touches and keys:
-//   frames N | wait SECONDS | key KEYCODE | send OBJECTPATH METHOD [ARG...] | show [OBJECTPATH] | quit
+//   frames N | wait SECONDS | key KEYCODE | click | send OBJECTPATH METHOD [ARG...] | show [OBJECTPATH] | quit
 // Options: --data DIR (where PlayerPrefs are kept); --editor (the editor's start, EditorLauncher).
 using System;
 using System.IO;
@@ -35,6 +35,7 @@ static class Program
                     case "frames": Host.Frames(int.Parse(words[1])); break;
                     case "wait": Host.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Host.Frame(); break;
+                    case "click": Input.Click(0, Input.mousePosition); Host.Frames(2); break;
                     case "send": Send(words[1], words[2], words.Skip(3).ToArray()); break;
                     case "show": if (words.Length > 1) ShowObject(words[1]); else Show(); break;
                     case "quit": Host.Quit(); return 0;
@@ -117,6 +118,16 @@ static class Program
         if (image != null && image.fillAmount < 1f) text.Append(" fill=").Append(image.fillAmount.ToString("0.00"));
         Animator animator = t.GetComponent<Animator>();
         if (animator != null && animator.GetInteger("state") != 0) text.Append(" state=").Append(animator.GetInteger("state"));
+        AudioSource audio = t.GetComponent<AudioSource>();
+        if (audio != null)
+        {
+            text.Append(" clip=").Append(audio.clip != null ? audio.clip.name : "none").Append(audio.isPlaying ? " playing" : " stopped");
+            if (audio.loop) text.Append(" loop");
+            text.Append(" volume=").Append(audio.volume.ToString("0.00"));
+            // The one-shot effects played since the last show.
+            if (audio.oneShots.Count > 0) text.Append(" effects: ").Append(string.Join(", ", audio.oneShots.Select(c => c.name)));
+            audio.oneShots.Clear();
+        }
         if (t.GetComponent<SpriteRenderer>() != null) text.Append(" at ").Append(t.position.x.ToString("0.0")).Append(' ').Append(t.position.y.ToString("0.0"));
         text.AppendLine();
         foreach (Transform child in t) Describe(child, depth + 1, text);

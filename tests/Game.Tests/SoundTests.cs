@@ -48,13 +48,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LevelEffectIsFoundInTheLevelHolderOnly()
+        public void EnteringALevelSwitchesInTheLevelHolder()
         {
-            SoundManager sm = InHall();
-            sm.SwitchScene(SceneType.GAME);
+            BoardTests.StartLevelFromHall();
+            SoundManager sm = SoundManager.instance;
             Assert.Equal("sfx_level_start", sm.GetAudioClip(3).name);
             sm.PlayAudio(3);
-            Assert.Equal("sfx_level_start", sm.sound.oneShots.Single().name);
+            Assert.Equal("sfx_level_start", sm.sound.oneShots.Last().name);
         }
 
         [Fact]

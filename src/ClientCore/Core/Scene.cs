@@ -5,7 +5,7 @@ namespace ClientCore
 {
     /// <summary>
     /// Enters a scene of Scene.tab with a level: the scene loads through GameSceneManager (driven by
-    /// Update each frame), and a level scene then builds its board.
+    /// Update each frame), and a level scene then switches in its sounds and builds its board.
     /// </summary>
     public class Scene : TSingleton<Scene>
     {
@@ -42,7 +42,11 @@ namespace ClientCore
             Debug.Log(StringUtils.LinkText("Entered scene ", config.m_SceneName, " level ", level));
             TSingleton<UIManager>.Singleton.OnSceneEntered();
             if (config.m_SceneType == (int)ClientCore.SceneType.GAME)
+            {
+                // The hall's load switches its own sounds; a level's holder is switched in here.
+                SoundManager.instance.SwitchScene(ClientCore.SceneType.GAME);
                 GridManager.Instance().StartLevel(level);
+            }
         }
 
         public void Update()
