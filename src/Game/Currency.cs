@@ -72,13 +72,13 @@ public class Stamina : TSingleton<Stamina>
 
     public int maxStamina
     {
-        get { return Config != null ? Config.m_MaxStamina : 5; }
+        get { return Config.m_MaxStamina; }
     }
 
     /// <summary>Milliseconds between two recovered points.</summary>
     public long TimerSpacing
     {
-        get { return (Config != null ? Config.m_StaminaPiece : 300) * 1000L; }
+        get { return Config.m_StaminaPiece * 1000L; }
     }
 
     public bool isFullStamina

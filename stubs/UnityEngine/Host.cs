@@ -119,6 +119,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             pressed.Clear();
             keysDown.Clear();
+            Purchasing.BillingStore.approved = 0;
             Tick = null;
             ResetHooks?.Invoke();
             Time.Reset();

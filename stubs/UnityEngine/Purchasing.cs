@@ -9,7 +9,8 @@ namespace UnityEngine.Purchasing
 
     public static class BillingStore
     {
-        static int approved;
+        /// <summary>Approvals a test has given and no purchase has used; the engine's reset clears them.</summary>
+        internal static int approved;
 
         /// <summary>For tests: the next purchase is paid.</summary>
         public static void ApproveNextPurchase() { approved++; }

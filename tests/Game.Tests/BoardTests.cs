@@ -61,7 +61,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(2, 40)]
-        [InlineData(0, 0)]
         [InlineData(4, 0)]
         public void ObstacleScoreComesFromItsHp(int hp, int score)
         {

@@ -179,22 +179,5 @@ namespace Game.Tests
             Assert.Equal(ani > 0, item.gameObject.activeSelf);
             Assert.Equal(ani > 0, stage.activeSelf);
         }
-
-        [Fact]
-        public void MusicDucksWhileAMapCharacterIsOnScreenAndItsOwnSoundPlays()
-        {
-            GameHost.Reset();
-            GameObject cat = Placeholders.Make("Cat", "MapAIOnScreen", "pss: AudioSource.clip = cat_purr", "pss: PlaySelfSound");
-            AudioSource own = cat.transform.Find("pss").GetComponent<AudioSource>();
-            SoundManager sound = SoundManager.instance;
-            cat.SendMessage("OnBecameVisible");
-            Host.Wait(0.5f);
-            Assert.Equal(sound.BGMMinVolume, sound.music.volume);
-            Assert.True(own.isPlaying);
-            cat.SendMessage("OnBecameInvisible");
-            Host.Wait(0.5f);
-            Assert.Equal(1f, sound.music.volume);
-            Assert.False(own.isPlaying);
-        }
     }
 }

@@ -64,7 +64,7 @@ namespace Game.Tests
             Assert.True(UIManager.instance.GetWindow("NewbieGuide").visible);
             Assert.Equal(3, GuideManager.instance.curGuideCfg.m_ID);
             Assert.NotNull(GameObject.Find("StoryPoint_3"));
-            Assert.NotNull(GameObject.Find("Profits_3"));
+            Assert.Equal(CinemaDirector.Cutscene.CutsceneState.Playing, GameObject.Find("Profits_3").GetComponent<CinemaDirector.Cutscene>().State);
         }
 
         [Fact]
@@ -85,6 +85,7 @@ namespace Game.Tests
             GameObject obj = Placeholders.Make("TestBeginGame", "TestUIBegionGame");
             var window = obj.GetComponent<TestUIBegionGame>();
             typeof(BaseWindow).GetMethod("Create", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+            Assert.NotNull(UIManager.instance.GetWindow("BeginGame"));
             window.fbButton.Press();
             Assert.Null(UIManager.instance.GetWindow("BeginGame"));
             UnityEngine.Object.Destroy(obj);

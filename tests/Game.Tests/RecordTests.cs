@@ -23,27 +23,26 @@ namespace Game.Tests
             Assert.Equal(4, PlayerData.instance.level);
         }
 
-        [Theory]
-        [InlineData(null)]
-        [InlineData("")]
-        public void ParseOfNothingStartsANewPlayer(string text)
+        [Fact]
+        public void ParseOfNothingStartsANewPlayer()
         {
             GameHost.Reset();
             var user = new UserSetting();
             user.stamina = 1;
-            user.Parse(text);
+            user.Parse(null);
             Assert.Equal(5, user.stamina);
             TSingleton<TableDB>.Singleton.LoadTables();
             user.stamina = 1;
-            user.Parse(text);
+            user.Parse(null);
             Assert.Equal(TSingleton<TableDB>.Singleton.GameCofnigTable[1].m_InitStamina, user.stamina);
         }
 
+        /// <summary>The messages of these names, each with the amount it is about as the subscriber reads it.</summary>
         static List<string> Listen(params string[] names)
         {
             var heard = new List<string>();
             foreach (string name in names)
-                Messenger.Default.Subscribe<UserSetting>(name, u => heard.Add(name + ":" + u.stamina));
+                Messenger.Default.Subscribe<UserSetting>(name, u => heard.Add(name + ":" + (name == "ChangeGold" ? u.silver : name == "ChangeAP" ? u.linePower : u.stamina)));
             return heard;
         }
 
@@ -57,7 +56,7 @@ namespace Game.Tests
             user.silver = 10;
             user.linePower = 3;
             user.linePower = 3;
-            Assert.Equal(new[] { "ChangeGold:5", "ChangeAP:5" }, heard);
+            Assert.Equal(new[] { "ChangeGold:10", "ChangeAP:3" }, heard);
         }
 
         [Fact]

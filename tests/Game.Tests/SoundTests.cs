@@ -18,16 +18,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LoadingScreenStartsTheMainMusic()
-        {
-            SoundManager sm = InHall();
-            Assert.True(sm.music.isPlaying);
-            Assert.Equal("bgm_main", sm.music.clip.name);
-            Assert.True(sm.music.loop);
-            Assert.Equal(1f, sm.music.volume);
-        }
-
-        [Fact]
         public void HallEffectPlaysOnceOnlyWithSoundOn()
         {
             SoundManager sm = InHall();

@@ -1,3 +1,4 @@
+// Stand-in for the game's time server: the server time is this device's clock.
 using System;
 
 namespace ClientCore

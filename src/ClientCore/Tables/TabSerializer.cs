@@ -12,16 +12,10 @@ namespace ClientCore
     {
         private readonly string[] _cells;
         private int _next;
-        private int _currentID;
 
         public TabSerializer(string line)
         {
             _cells = line.Split('\t');
-        }
-
-        public int CurrentID
-        {
-            get { return _currentID; }
         }
 
         private bool Next(out string cell)
@@ -69,7 +63,6 @@ namespace ClientCore
 
         public void SetCurrentID(int id)
         {
-            _currentID = id;
         }
     }
 }
