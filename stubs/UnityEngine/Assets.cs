@@ -90,7 +90,7 @@ namespace UnityEngine
         static readonly Assembly Engine = typeof(Object).Assembly;
 
         /// <summary>Loads the asset at path (with or without its extension) under folder, as type.</summary>
-        public static Object Load(string folder, string path, Type type)
+        internal static Object Load(string folder, string path, Type type)
         {
             string file = FindFile(folder, path);
             string key = (file ?? Path.Combine(folder, path)) + "|" + type.FullName;

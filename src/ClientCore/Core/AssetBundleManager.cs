@@ -69,7 +69,7 @@ namespace ClientCore
         public IBundle GetBundle(string bundleName)
         {
             if (Resources == null)
-                return new FolderBundle(bundleName);
+                return ReadOnlyBundle(bundleName);
             IBundle bundle = Resources.GetBundle(bundleName);
             if (bundle == null)
                 Debug.LogError(StringUtils.LinkText("Bundle not loaded [", bundleName, "]"));
@@ -79,29 +79,15 @@ namespace ClientCore
         public T LoadAsset<T>(string path) where T : UnityEngine.Object
         {
             if (Resources == null)
-                return new FolderBundle(path).LoadAsset<T>(path);
+                return ReadOnlyBundle(path).LoadAsset<T>(path);
             return Resources.LoadAsset<T>(path);
         }
 
-        /// <summary>The editor's view of a bundle: its assets are files of the read-only folder.</summary>
-        private class FolderBundle : IBundle
+        /// <summary>The editor's view of a bundle: a plain bundle whose assets are files of the read-only folder.</summary>
+        private static IBundle ReadOnlyBundle(string name)
         {
-            public FolderBundle(string name)
-            {
-                Name = name;
-            }
-
-            public string Name { get; private set; }
-
-            public T LoadAsset<T>(string path) where T : UnityEngine.Object
-            {
-                return (T)LoadAsset(path, typeof(T));
-            }
-
-            public UnityEngine.Object LoadAsset(string path, Type type)
-            {
-                return Placeholders.Load(BundleUtil.GetReadOnlyDirectory(), path, type);
-            }
+            Uri folder = new Uri(BundleUtil.GetReadOnlyDirectory());
+            return new WWWBundleLoader(folder, new BundleInfo(name, string.Empty), null, null, false).Load();
         }
     }
 }
