@@ -154,15 +154,6 @@ namespace UnityEngine
             finally { Host.assetMode--; }
         }
 
-        /// <summary>Makes a scene object from placeholder lines, as a scene (or a prefab instance) would hold it.</summary>
-        public static GameObject Make(string name, params string[] lines)
-        {
-            GameObject prefab = LoadPrefab(name, lines);
-            GameObject go = (GameObject)Object.Instantiate(prefab);
-            go.name = name;
-            return go;
-        }
-
         static void Apply(GameObject go, IEnumerable<string> lines)
         {
             var made = new List<GameObject> { go };

@@ -79,12 +79,6 @@ namespace UnityEngine.UI
         public class ButtonClickedEvent : UnityEvent { }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        /// <summary>What a tap does: the listeners run when the button is active and interactable.</summary>
-        public void Press()
-        {
-            if (IsActive() && interactable) onClick.Invoke();
-        }
     }
 
     public class Toggle : Selectable
@@ -158,8 +152,6 @@ namespace UnityEngine.UI
         readonly List<UIVertex> vertices = new List<UIVertex>();
 
         public VertexHelper() { }
-
-        public VertexHelper(IEnumerable<UIVertex> triangleStream) { vertices.AddRange(triangleStream); }
 
         public int currentVertCount { get { return vertices.Count; } }
 

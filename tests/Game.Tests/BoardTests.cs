@@ -14,7 +14,7 @@ namespace Game.Tests
         internal static GridManager StartLevelFromHall()
         {
             GameHost.Hall();
-            GameHost.Window("MainPanel").SendMessage("OpenStartGame");
+            GameHost.Send(GameHost.Window("MainPanel"), "OpenStartGame");
             Host.Wait(3f);
             return GridManager.Instance();
         }
@@ -42,8 +42,8 @@ namespace Game.Tests
             Assert.Equal("blue", grids.m_grids[0, 1].middlePiece.name);
 
             // Blue (2,0) swapped with red (3,0) gives red red red over two ices.
-            GameObject.Find("board/pieces/2_0_blue").SendMessage("OnMouseDown");
-            GameObject.Find("board/pieces/3_0_red").SendMessage("OnMouseDown");
+            GameHost.Send(GameObject.Find("board/pieces/2_0_blue"), "OnMouseDown");
+            GameHost.Send(GameObject.Find("board/pieces/3_0_red"), "OnMouseDown");
             Assert.Null(grids.m_grids[0, 0].middlePiece);
             Assert.Null(grids.m_grids[2, 0].middlePiece);
             Assert.Equal(1, grids.m_grids[0, 0].bottomPiece.hp);
@@ -148,8 +148,8 @@ namespace Game.Tests
         {
             GridManager grids = Board(2);
             Host.Wait(3f);
-            Placeholders.Make("TestStream", "TestStream");
-            Placeholders.Make("TestRainbow", "TestRainbow");
+            GameHost.Make("TestStream", "TestStream");
+            GameHost.Make("TestRainbow", "TestRainbow");
             Host.PressKey(KeyCode.R);
             Host.Frame();
             Assert.Null(grids.m_grids[0, 0].streamPiece);

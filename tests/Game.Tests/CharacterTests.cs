@@ -36,7 +36,7 @@ namespace Game.Tests
         {
             GameHost.Reset();
             PlayerData.instance.BrunoInstrumentType = (int)BrunoType.Cello;
-            GameObject bruno = Placeholders.Make("Bruno", "Animator", "splineMove", "ItemList.Items = Cello, Accordion", "BrunoAI.waitTime = 2", "BrunoAI.idleTime = 3");
+            GameObject bruno = GameHost.Make("Bruno", "Animator", "splineMove", "ItemList.Items = Cello, Accordion", "BrunoAI.waitTime = 2", "BrunoAI.idleTime = 3");
             Animator anim = bruno.GetComponent<Animator>();
             GameObject cello = bruno.transform.Find("Cello").gameObject, accordion = bruno.transform.Find("Accordion").gameObject;
             bruno.GetComponent<BrunoAI>().StartLoopPlay();
@@ -62,7 +62,7 @@ namespace Game.Tests
         {
             GameHost.Reset();
             GameRecord.User.progressPlot = 125;
-            GameObject dog = Placeholders.Make("Malamute", "Animator", "NavMeshAgent", "DogAI.FrenchPos = 2 0 2, 4 0 2");
+            GameObject dog = GameHost.Make("Malamute", "Animator", "NavMeshAgent", "DogAI.FrenchPos = 2 0 2, 4 0 2");
             StartFilmCharacters();
             Host.Wait(12f);
             Assert.Contains(dog.transform.position, new[] { new Vector3(2, 0, 2), new Vector3(4, 0, 2) });
@@ -74,7 +74,7 @@ namespace Game.Tests
         {
             GameHost.Reset();
             GameRecord.User.progressPlot = 109;
-            GameObject lily = Placeholders.Make("Lily", "Animator", "NavMeshAgent", "ItemList.Items = Rag", "LilyAI.time = 2");
+            GameObject lily = GameHost.Make("Lily", "Animator", "NavMeshAgent", "ItemList.Items = Rag", "LilyAI.time = 2");
             lily.GetComponent<LilyAI>().nav = lily.GetComponent<NavMeshAgent>();
             lily.transform.position = new Vector3(20, 0, 7.2f);
             Animator anim = lily.GetComponent<Animator>();
@@ -95,7 +95,7 @@ namespace Game.Tests
             GameHost.Reset();
             TSingleton<TableDB>.Singleton.LoadTables();
             GameRecord.User.progressPlot = 14;
-            var ctrl = Placeholders.Make("HotDogs_restautant", "HotdogAIController.CustomerIDs = 21", "HotdogAIController.WaitressID = 11",
+            var ctrl = GameHost.Make("HotDogs_restautant", "HotdogAIController.CustomerIDs = 21", "HotdogAIController.WaitressID = 11",
                 "HotdogAIController.OrderDialogIDs = 101", "HotdogAIController.EatDialogIDs = 104", "HotdogAIController.MinTime = 1",
                 "HotdogAIController.MaxTime = 2", "HotdogAIController.FoodPrefabs = Food").GetComponent<HotdogAIController>();
             PathManager away = Path(new Vector3(-38, 0, 3), new Vector3(-30, 0, 5));
@@ -129,7 +129,7 @@ namespace Game.Tests
             GameHost.Reset();
             GoodsManager.Singleton.HotDogsCount = 1;
             GoodsManager.Singleton.isInHotDogPlayerActionAi = true;
-            GameObject guest = Placeholders.Make("Guest", "MapObject.instanceId = 31", "Animator", "splineMove.speed = 5", "HotDogAiAction");
+            GameObject guest = GameHost.Make("Guest", "MapObject.instanceId = 31", "Animator", "splineMove.speed = 5", "HotDogAiAction");
             guest.GetComponent<splineMove>().pathContainer = Path(Enumerable.Range(0, 25).Select(x => new Vector3(x, 0, 0)).ToArray());
             Animator anim = guest.GetComponent<Animator>();
             Host.Wait(3f);
@@ -152,8 +152,8 @@ namespace Game.Tests
         public void ADuplicateInteractiveIdIsLoggedAndTheFirstItemKept()
         {
             GameHost.Reset();
-            var door = Placeholders.Make("Door", "InteractiveItem.InteractiveID = 5").GetComponent<InteractiveItem>();
-            Placeholders.Make("Box", "InteractiveItem.InteractiveID = 5");
+            var door = GameHost.Make("Door", "InteractiveItem.InteractiveID = 5").GetComponent<InteractiveItem>();
+            GameHost.Make("Box", "InteractiveItem.InteractiveID = 5");
             var log = new List<string>();
             Application.LogCallback record = (text, stack, type) => log.Add(text);
             Application.logMessageReceived += record;
@@ -172,7 +172,7 @@ namespace Game.Tests
         public void PlayAniBreaksTheItemAtZeroAndShowsItsNextStageAbove(int ani)
         {
             GameHost.Reset();
-            var item = Placeholders.Make("Vase", "InteractiveItem", "Stage2: Animator").GetComponent<InteractiveItem>();
+            var item = GameHost.Make("Vase", "InteractiveItem", "Stage2: Animator").GetComponent<InteractiveItem>();
             GameObject stage = item.transform.Find("Stage2").gameObject;
             stage.SetActive(false);
             item.PlayAni(ani);
@@ -184,14 +184,14 @@ namespace Game.Tests
         public void MusicDucksWhileAMapCharacterIsOnScreenAndItsOwnSoundPlays()
         {
             GameHost.Reset();
-            GameObject cat = Placeholders.Make("Cat", "MapAIOnScreen", "pss: AudioSource.clip = cat_purr", "pss: PlaySelfSound");
+            GameObject cat = GameHost.Make("Cat", "MapAIOnScreen", "pss: AudioSource.clip = cat_purr", "pss: PlaySelfSound");
             AudioSource own = cat.transform.Find("pss").GetComponent<AudioSource>();
             SoundManager sound = SoundManager.instance;
-            cat.SendMessage("OnBecameVisible");
+            GameHost.Send(cat, "OnBecameVisible");
             Host.Wait(0.5f);
             Assert.Equal(sound.BGMMinVolume, sound.music.volume);
             Assert.True(own.isPlaying);
-            cat.SendMessage("OnBecameInvisible");
+            GameHost.Send(cat, "OnBecameInvisible");
             Host.Wait(0.5f);
             Assert.Equal(1f, sound.music.volume);
             Assert.False(own.isPlaying);

@@ -23,7 +23,7 @@ namespace Game.Tests
         /// <summary>A cutscene as a scene holds it: global items under Global/Track, actor items under Actor/Track.</summary>
         static Cutscene Play(params string[] lines)
         {
-            Cutscene cutscene = Placeholders.Make("Film", new[] { "Cutscene" }.Concat(lines).ToArray()).GetComponent<Cutscene>();
+            Cutscene cutscene = GameHost.Make("Film", new[] { "Cutscene" }.Concat(lines).ToArray()).GetComponent<Cutscene>();
             cutscene.Play();
             return cutscene;
         }

@@ -13,7 +13,7 @@ namespace Game.Tests
         public void AutoMoveStepsAlongXAndWrapsAtEndX()
         {
             GameHost.Reset();
-            GameObject mover = Placeholders.Make("Mover", "TestAutoMove", "trail: TrailRenderer");
+            GameObject mover = GameHost.Make("Mover", "TestAutoMove", "trail: TrailRenderer");
             mover.GetComponent<TestAutoMove>().endX = 0.25f;
             Host.Frames(2);
             Assert.Equal(15, mover.GetComponentInChildren<TrailRenderer>().sortingOrder);
@@ -82,14 +82,14 @@ namespace Game.Tests
         {
             GameHost.Reset();
             GameHost.Launch(30);
-            GameObject obj = Placeholders.Make("TestBeginGame", "TestUIBegionGame");
+            GameObject obj = GameHost.Make("TestBeginGame", "TestUIBegionGame");
             var window = obj.GetComponent<TestUIBegionGame>();
             typeof(BaseWindow).GetMethod("Create", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
-            window.fbButton.Press();
+            window.fbButton.onClick.Invoke();
             Assert.Null(UIManager.instance.GetWindow("BeginGame"));
             UnityEngine.Object.Destroy(obj);
             Host.Frame();
-            Assert.Equal(0, window.fbButton.onClick.listenerCount);
+            Assert.Equal(0, GameHost.ListenerCount(window.fbButton.onClick));
         }
     }
 }

@@ -61,6 +61,33 @@ namespace Game.Tests
             return launcher;
         }
 
+        /// <summary>Makes a scene object from placeholder lines, as a scene (or a prefab instance) would hold it.</summary>
+        public static GameObject Make(string name, params string[] lines)
+        {
+            GameObject go = UnityEngine.Object.Instantiate(Placeholders.LoadPrefab(name, lines));
+            go.name = name;
+            return go;
+        }
+
+        /// <summary>Calls the message method on the object's components, as GameObject.SendMessage does.</summary>
+        public static void Send(GameObject target, string method)
+        {
+            foreach (Component c in target.GetComponents<Component>())
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    if (m == null) continue;
+                    m.Invoke(c, null);
+                    break;
+                }
+        }
+
+        /// <summary>How many listeners the event holds.</summary>
+        public static int ListenerCount(UnityEngine.Events.UnityEvent e)
+        {
+            return ((System.Collections.IList)typeof(UnityEngine.Events.UnityEvent).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(e)).Count;
+        }
+
         /// <summary>The loaded window's object, or null.</summary>
         public static GameObject Window(string name)
         {

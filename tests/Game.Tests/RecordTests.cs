@@ -15,7 +15,7 @@ namespace Game.Tests
             GameRecord.User.silver = 1234;
             GameRecord.User.level = 4;
             GameRecord.Singleton.SaveUser(true);
-            string saved = PlayerPrefs.GetString("UserSetting");
+            string saved = PlayerPrefs.GetString("UserSetting", string.Empty);
             Assert.DoesNotContain("1234", saved);
 
             GameHost.Reset(true);

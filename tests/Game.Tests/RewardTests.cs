@@ -13,7 +13,7 @@ namespace Game.Tests
         {
             BoardTests.StartLevelFromHall();
             Ads.AdNetwork.HasFill = videoFills;
-            Placeholders.Make("TestLevel", "MeshRenderer", "TestLevel");
+            GameHost.Make("TestLevel", "MeshRenderer", "TestLevel");
             Host.Frame();
             int silver = CurrencyManager.instance.Silver;
             Host.PressKey(KeyCode.C);
@@ -23,12 +23,12 @@ namespace Game.Tests
             Assert.Equal(2, GameRecord.User.level);
 
             // A watched video doubles the reward, counts it up and pays; without one the player closes the window.
-            window.SendMessage("Watch");
+            GameHost.Send(window, "Watch");
             Host.Wait(3.5f);
             if (!videoFills)
             {
                 Assert.Equal(silver, CurrencyManager.instance.Silver);
-                window.SendMessage("GameVictory");
+                GameHost.Send(window, "GameVictory");
                 Host.Wait(1.5f);
             }
             int reward = TSingleton<TableDB>.Singleton.LevelGoldTable[1].m_LevelBaseAward;

@@ -67,7 +67,7 @@ namespace Game.Tests
             Assert.Equal(2, UIBeginnerGift.NewUserShowCount);
             Assert.Equal(3020, gift.giftObj.GoodsId);
             Assert.Equal("$0.99", gift.giftObj.goldsPrice.text);
-            gift.giftObj.BuyButton.Press();
+            gift.giftObj.BuyButton.onClick.Invoke();
             Host.Frames(3);
             Assert.Equal(0, CurrencyManager.instance.Silver);
             Assert.True(gift.visible);
@@ -82,7 +82,7 @@ namespace Game.Tests
             var gift = (UIBeginnerGift)UIManager.instance.ShowWindow("BeginnerGift", Constants.EMPTY_PARAM);
             int silver = CurrencyManager.instance.Silver, rainbows = GameRecord.User.itemCaihongCount;
             BillingStore.ApproveNextPurchase();
-            gift.giftObj.BuyButton.Press();
+            gift.giftObj.BuyButton.onClick.Invoke();
             Host.Frames(5);
             Assert.Equal(silver + 1000, CurrencyManager.instance.Silver);
             Assert.Equal(rainbows + 2, GameRecord.User.itemCaihongCount);

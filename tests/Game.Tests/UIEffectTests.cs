@@ -20,7 +20,8 @@ namespace Game.Tests
             var gradient = new GameObject("Label").AddComponent<Gradient>();
             var quads = new List<UIVertex>(Quad(0f, 5f));
             quads.AddRange(Quad(5f, 10f));
-            var vh = new VertexHelper(quads);
+            var vh = new VertexHelper();
+            vh.AddUIVertexTriangleStream(quads);
             gradient.ModifyMesh(vh);
             var colours = new List<UIVertex>();
             vh.GetUIVertexStream(colours);
@@ -34,9 +35,9 @@ namespace Game.Tests
         public void SetSortingLayerSortsTheCanvasOrTheChildRenderers()
         {
             GameHost.Reset();
-            GameObject ui = Placeholders.Make("Panel", "QuabeTec.SetSortingLayer", "QuabeTec.SetSortingLayer.isUGUI = true",
+            GameObject ui = GameHost.Make("Panel", "QuabeTec.SetSortingLayer", "QuabeTec.SetSortingLayer.isUGUI = true",
                 "QuabeTec.SetSortingLayer.sortingLayerName = UI", "QuabeTec.SetSortingLayer.sortingOrder = 4");
-            GameObject fx = Placeholders.Make("Effect", "QuabeTec.SetSortingLayer", "QuabeTec.SetSortingLayer.sortingLayerName = Effect",
+            GameObject fx = GameHost.Make("Effect", "QuabeTec.SetSortingLayer", "QuabeTec.SetSortingLayer.sortingLayerName = Effect",
                 "QuabeTec.SetSortingLayer.sortingOrder = 7", "SpriteRenderer", "spark: SpriteRenderer");
             Host.Frame();
             Canvas canvas = ui.GetComponent<Canvas>();
@@ -55,7 +56,7 @@ namespace Game.Tests
         public void ItemIconAtlasFindsASpriteIgnoringCase()
         {
             GameHost.Reset();
-            var atlas = ScriptableObject.CreateInstance<ItemIconAtlas>();
+            var atlas = new ItemIconAtlas();
             atlas.items = new[] { new Sprite { name = "icon_bomb" }, new Sprite { name = "Icon_Hammer" } };
             Assert.Same(atlas.items[1], atlas.GetByName("icon_hammer"));
             Assert.Null(atlas.GetByName("icon_rainbow"));
