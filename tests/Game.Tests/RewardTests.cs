@@ -13,7 +13,7 @@ namespace Game.Tests
         {
             BoardTests.StartLevelFromHall();
             Ads.AdNetwork.HasFill = videoFills;
-            GameHost.Make("TestLevel", "MeshRenderer", "TestLevel");
+            GameHost.Make("TestLevel", "SpriteRenderer", "TestLevel");
             Host.Frame();
             int silver = CurrencyManager.instance.Silver;
             Host.PressKey(KeyCode.C);
@@ -49,7 +49,7 @@ namespace Game.Tests
             GameHost.Hall();
             int silver = CurrencyManager.instance.Silver;
             UIManager.instance.ShowWindow("GetProfits", new object[] { 300, true, booster, 2 });
-            GameHost.Window("GetProfits").SendMessage("GetReward");
+            GameHost.Send(GameHost.Window("GetProfits"), "GetReward");
             Host.Wait(1f);
 
             // The player quits and starts again: the record is read back.
