@@ -11,9 +11,6 @@ namespace Ads
         /// <summary>Whether the network has a video to give (tests set false for no fill).</summary>
         public static bool HasFill = true;
 
-        /// <summary>How many rewarded videos and interstitials were shown.</summary>
-        public static int VideosShown, InterstitialsShown;
-
         public static void RequestVideo(string placement)
         {
             Debug.Log("[Ads] request video " + placement);
@@ -33,14 +30,12 @@ namespace Ads
         public static void ShowVideo(string placement, Action<bool> onFinished)
         {
             bool watched = HasFill;
-            if (watched) VideosShown++;
             Debug.Log("[Ads] video " + placement + (watched ? " watched" : " not filled"));
             Next(() => onFinished(watched));
         }
 
         public static void ShowInterstitial(string placement, Action onClosed)
         {
-            InterstitialsShown++;
             Debug.Log("[Ads] interstitial " + placement + " shown and closed");
             Next(onClosed);
         }

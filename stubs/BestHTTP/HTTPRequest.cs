@@ -13,11 +13,7 @@ namespace BestHTTP
 {
     public enum HTTPMethods
     {
-        Get,
-        Head,
-        Post,
-        Put,
-        Delete
+        Get
     }
 
     public enum HTTPRequestStates
@@ -183,9 +179,6 @@ namespace BestHTTP
         }
 
         public int StatusCode { get; private set; }
-
-        /// <summary>Whether the status code is 2xx.</summary>
-        public bool IsSuccess { get { return StatusCode >= 200 && StatusCode < 300; } }
 
         readonly byte[] data;
 

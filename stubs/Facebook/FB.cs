@@ -1,6 +1,6 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): a sign-in service that is not rebuilt. Init
-// succeeds and calls back; nobody is signed in and a sign-in never succeeds (the callback gets a
-// cancelled result, or an error before Init); app events are printed with Debug.Log.
+// Stand-in for the Facebook SDK (Facebook.Unity): a sign-in service that is not rebuilt. Nobody is
+// signed in and a sign-in never succeeds (the callback gets a cancelled result, or an error before
+// Init, which the game never calls); app events are printed with Debug.Log.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -8,8 +8,6 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-    public delegate void InitDelegate();
-
     public delegate void FacebookDelegate<T>(T result);
 
     /// <summary>The outcome of a sign-in.</summary>
@@ -17,14 +15,6 @@ namespace Facebook.Unity
     {
         string Error { get; }
         bool Cancelled { get; }
-        AccessToken AccessToken { get; }
-    }
-
-    public class AccessToken
-    {
-        public AccessToken(string userId) { UserId = userId; }
-
-        public string UserId { get; private set; }
     }
 
     public static class FB
@@ -38,13 +28,6 @@ namespace Facebook.Unity
         public static bool IsLoggedIn { get { return false; } }
 
         public static bool IsInitialized { get; private set; }
-
-        public static void Init(InitDelegate onInitComplete)
-        {
-            IsInitialized = true;
-            Debug.Log("[Facebook] initialized (stand-in: no Facebook account on this machine)");
-            if (onInitComplete != null) onInitComplete();
-        }
 
         /// <summary>Asks to sign in; the callback (called at once) always gets a result that did not sign in.</summary>
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
@@ -71,7 +54,6 @@ namespace Facebook.Unity
 
             public string Error { get; private set; }
             public bool Cancelled { get { return Error == null; } }
-            public AccessToken AccessToken { get { return null; } }
         }
     }
 }

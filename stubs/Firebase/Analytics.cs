@@ -1,5 +1,5 @@
 // Stand-in for Firebase Analytics (Firebase.Analytics): there is no analytics service here; every
-// event and user property the game sends is printed with Debug.Log, e.g.
+// event the game sends is printed with Debug.Log, e.g.
 // "[Firebase] event level_end {level=3, score=120}".
 using System;
 using System.Globalization;
@@ -20,16 +20,6 @@ namespace Firebase.Analytics
             if (parameters == null || parameters.Length == 0) { LogEvent(name); return; }
             Debug.Log("[Firebase] event " + name + " {" + string.Join(", ", parameters.Select(p => p.ToString())) + "}");
         }
-
-        public static void LogEvent(string name, string parameterName, string parameterValue)
-        {
-            LogEvent(name, new Parameter(parameterName, parameterValue));
-        }
-
-        public static void SetUserProperty(string name, string property)
-        {
-            Debug.Log("[Firebase] user property " + name + "=" + property);
-        }
     }
 
     /// <summary>A named value sent with an event.</summary>
@@ -39,10 +29,6 @@ namespace Firebase.Analytics
         readonly object value;
 
         public Parameter(string parameterName, string parameterValue) { name = parameterName; value = parameterValue; }
-
-        public Parameter(string parameterName, long parameterValue) { name = parameterName; value = parameterValue; }
-
-        public Parameter(string parameterName, double parameterValue) { name = parameterName; value = parameterValue; }
 
         public override string ToString()
         {

@@ -203,8 +203,6 @@ public class LTDescr
 
     public LTDescr setEase(LeanTweenType easeType) { ease = easeType; return this; }
 
-    public LTDescr setDelay(float delay) { this.delay = delay; return this; }
-
     /// <summary>How many times the tween plays (with ping-pong: how many legs, there and back counting as two); -1 repeats for ever.</summary>
     public LTDescr setLoopCount(int loopCount) { this.loopCount = loopCount; return this; }
 
