@@ -47,16 +47,12 @@ namespace CinemaDirector
     public abstract class CinemaGlobalEvent : TimelineItem
     {
         public abstract void Trigger();
-
-        public virtual void Reverse() { }
     }
 
     /// <summary>An event that acts on the actor of its track group.</summary>
     public abstract class CinemaActorEvent : TimelineItem
     {
         public abstract void Trigger(GameObject actor);
-
-        public virtual void Reverse(GameObject actor) { }
 
         /// <summary>The actor track group that holds this item's track.</summary>
         public ActorTrackGroup ActorTrackGroup { get { return GetComponentInParent<ActorTrackGroup>(); } }
@@ -121,24 +117,6 @@ namespace CinemaDirector
         public void Pause()
         {
             if (State == CutsceneState.Playing) State = CutsceneState.Paused;
-        }
-
-        /// <summary>Stops and rewinds: the next Play starts from the beginning and fires every item again.</summary>
-        public void Stop()
-        {
-            State = CutsceneState.Inactive;
-            RunningTime = 0f;
-            fired.Clear();
-        }
-
-        /// <summary>Runs to the end at once, firing the items not yet fired in order; an item that pauses the cutscene holds it there.</summary>
-        public void Skip()
-        {
-            if (State != CutsceneState.Playing && State != CutsceneState.Paused) return;
-            State = CutsceneState.Playing;
-            RunningTime = Duration;
-            Fire();
-            if (State == CutsceneState.Playing) State = CutsceneState.Finished;
         }
 
         void Update()

@@ -18,7 +18,6 @@ namespace Loxodon.Framework.Asynchronous
 
     public interface IProgressResult<TProgress, TResult> : IAsyncResult<TResult>
     {
-        TProgress Progress { get; }
         IProgressCallbackable<TProgress, TResult> Callbackable();
     }
 
@@ -45,12 +44,10 @@ namespace Loxodon.Framework.Asynchronous
         readonly List<Action<TProgress>> _progressCallbacks = new List<Action<TProgress>>();
         readonly List<Action<IProgressResult<TProgress, TResult>>> _callbacks = new List<Action<IProgressResult<TProgress, TResult>>>();
         bool _done;
-        TProgress _progress;
         TResult _result;
         Exception _exception;
 
         public bool IsDone { get { lock (_lock) return _done; } }
-        public TProgress Progress { get { lock (_lock) return _progress; } }
         public TResult Result { get { lock (_lock) return _result; } }
         public Exception Exception { get { lock (_lock) return _exception; } }
 
@@ -89,7 +86,6 @@ namespace Loxodon.Framework.Asynchronous
             lock (_lock)
             {
                 if (_done) return;
-                _progress = progress;
                 callbacks = _progressCallbacks.ToArray();
             }
             foreach (Action<TProgress> callback in callbacks)

@@ -27,8 +27,6 @@ namespace Loxodon.Framework.Bundles
         public BundleLoader[] Dependencies { get; private set; }
         public BundleManager Manager { get; private set; }
 
-        /// <summary>The loaded bundle, or null before Load.</summary>
-        public IBundle Bundle { get { return _bundle; } }
         public bool IsLoaded { get { return _bundle != null; } }
 
         /// <summary>Loads the dependencies, then this bundle; later calls return the same bundle.</summary>

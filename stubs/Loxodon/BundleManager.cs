@@ -11,12 +11,8 @@ namespace Loxodon.Framework.Bundles
 {
     public interface IBundle
     {
-        string Name { get; }
-
         /// <summary>The asset at path (relative to the bundle's folder), or null.</summary>
         T LoadAsset<T>(string path) where T : UnityEngine.Object;
-
-        UnityEngine.Object LoadAsset(string path, Type type);
     }
 
     /// <summary>A bundle whose assets are the files of a folder (see Placeholders.Load).</summary>

@@ -28,8 +28,6 @@ namespace Loxodon.Framework.Bundles
         string _encoding = string.Empty, _variant = string.Empty;
         string[] _dependencies = new string[0];
 
-        public BundleInfo() { }
-
         public BundleInfo(string name, string filename)
         {
             Name = name;

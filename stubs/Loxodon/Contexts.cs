@@ -36,15 +36,10 @@ namespace Loxodon.Framework.Contexts
 
         /// <summary>The service registered for type T, or default(T) when there is none.</summary>
         public virtual T GetService<T>() { return _container.GetService<T>(); }
-
-        /// <summary>The service registered under name, or null when there is none.</summary>
-        public virtual object GetService(string name) { return _container.GetService(name); }
     }
 
     public class ApplicationContext : Context
     {
         public ApplicationContext() { }
-
-        public ApplicationContext(IServiceContainer container) : base(container) { }
     }
 }

@@ -8,22 +8,11 @@ namespace Loxodon.Framework.Bundles
     {
         BYTE = 0,
         KB = 1,
-        MB = 2,
-        GB = 3,
     }
 
     /// <summary>A download's progress: sizes in bytes, speed in bytes a second.</summary>
     public class Progress
     {
-        public Progress() { }
-
-        public Progress(long totalSize, long completedSize, float speed)
-        {
-            TotalSize = totalSize;
-            CompletedSize = completedSize;
-            Speed = speed;
-        }
-
         public long TotalSize { get; set; }
         public long CompletedSize { get; set; }
         public float Speed { get; set; }

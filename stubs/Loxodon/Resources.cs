@@ -25,8 +25,6 @@ namespace Loxodon.Framework.Bundles
         /// <summary>While false, loading waits at SceneActivationReady. True by default.</summary>
         bool AllowSceneActivation { get; set; }
 
-        LoadState State { get; }
-
         /// <summary>Called on each state change; added once done, it is called at once with the last state.</summary>
         void OnStateChangedCallback(Action<LoadState> callback);
 
@@ -83,8 +81,6 @@ namespace Loxodon.Framework.Bundles
 
         IBundle GetBundle(string bundleName);
 
-        IProgressResult<float, IBundle> LoadBundle(string bundleName);
-
         /// <summary>The asset at path from the bundle that holds it (loaded now if needed), or null.</summary>
         T LoadAsset<T>(string path) where T : UnityEngine.Object;
     }
@@ -103,8 +99,6 @@ namespace Loxodon.Framework.Bundles
         public IBundleManager BundleManager { get; private set; }
 
         public IBundle GetBundle(string bundleName) { return BundleManager.GetBundle(bundleName); }
-
-        public IProgressResult<float, IBundle> LoadBundle(string bundleName) { return BundleManager.LoadBundle(bundleName); }
 
         public T LoadAsset<T>(string path) where T : UnityEngine.Object
         {

@@ -40,7 +40,7 @@ namespace SWS
     /// <summary>Route stepping shared by the movers: the next waypoint after one is reached.</summary>
     static class Route
     {
-        internal const int None = 0, Loop = 1, PingPong = 2;
+        internal const int Loop = 1, PingPong = 2;
 
         /// <summary>The next waypoint index, or -1 at the end; jumpToStart is set when a loop starts over.</summary>
         internal static int Next(int reached, int count, int loopType, ref int direction, out bool jumpToStart)
@@ -73,9 +73,6 @@ namespace SWS
         /// <summary>One event a waypoint, invoked when the object reaches that waypoint.</summary>
         public List<UnityEvent> events = new List<UnityEvent>();
 
-        /// <summary>The last waypoint reached.</summary>
-        public int currentPoint;
-
         // Walking state: not part of the component's saved fields, so a copy made by Instantiate starts still.
         [System.NonSerialized] protected Vector3[] points = new Vector3[0];
         [System.NonSerialized] protected bool moving, paused;
@@ -95,7 +92,6 @@ namespace SWS
             Route.FitEvents(events, points.Length);
             moving = points.Length > 0;
             paused = false;
-            currentPoint = 0;
             target = 0;
             direction = 1;
             return moving;
@@ -109,7 +105,6 @@ namespace SWS
         {
             jump = false;
             int myRun = run;
-            currentPoint = target;
             Route.Invoke(events, target);
             if (run != myRun || !moving) return -1;
             int next = Route.Next(target, points.Length, loopType, ref direction, out jump);
@@ -143,14 +138,6 @@ namespace SWS
             if (BeginPath() && !moveToPath) transform.position = points[0];
             segmentStart = transform.position;
             segmentTime = 0f;
-        }
-
-        /// <summary>Stops walking; StartMove begins again from the start.</summary>
-        public void Stop()
-        {
-            run++;
-            moving = false;
-            paused = false;
         }
 
         /// <summary>Holds the object where it is until Resume.</summary>
@@ -213,35 +200,6 @@ namespace SWS
         const float FallbackSpeed = 3.5f;
 
         public LoopType loopType = LoopType.none;
-
-        /// <summary>Starts walking from where the object is to the first waypoint, then along the path.</summary>
-        public void StartMove()
-        {
-            if (BeginPath()) Head();
-        }
-
-        public void Stop()
-        {
-            run++;
-            moving = false;
-            paused = false;
-            NavMeshAgent agent = GetComponent<NavMeshAgent>();
-            if (agent != null) agent.ResetPath();
-        }
-
-        public void Pause()
-        {
-            paused = true;
-            NavMeshAgent agent = GetComponent<NavMeshAgent>();
-            if (agent != null) agent.isStopped = true;
-        }
-
-        public void Resume()
-        {
-            paused = false;
-            NavMeshAgent agent = GetComponent<NavMeshAgent>();
-            if (agent != null) agent.isStopped = false;
-        }
 
         void Head()
         {
