@@ -8,15 +8,9 @@ namespace UnityEngine.AI
         bool _hasPath;
 
         public float speed = 3.5f;
-        public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float stoppingDistance;
         public bool isStopped;
         public bool updateRotation = true;
-        public bool autoBraking = true;
-        public float baseOffset;
-        public bool pathPending { get { return false; } }
-        public bool hasPath { get { return _hasPath; } }
 
         public Vector3 destination
         {
@@ -33,11 +27,7 @@ namespace UnityEngine.AI
 
         public Vector3 steeringTarget { get { return _hasPath ? _destination : transform.position; } }
 
-        public float remainingDistance { get { return _hasPath ? Vector3.Distance(transform.position, _destination) : 0f; } }
-
         public Vector3 velocity { get; private set; }
-
-        public void ResetPath() { _hasPath = false; velocity = Vector3.zero; }
 
         public bool Warp(Vector3 position) { transform.position = position; return true; }
 
