@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll): assets and Resources. Art is missing: a sprite,
-// clip, material or texture is a blank placeholder named after its file. Text assets are read from
+// clip or material is a blank placeholder named after its file. Text assets are read from
 // their file. A prefab is a placeholder prefab: a text file, one line a component type name, or
 // "Type.field = value[, value...]" for a field that the prefab sets; a line "child/path: ..." says
 // the same of a child object (made if missing). Lines starting with '#' are comments.
@@ -15,17 +15,8 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Texture2D texture;
         public Rect rect = new Rect(0f, 0f, 100f, 100f);
-        public Vector2 pivot;
     }
-
-    public class Texture : Object
-    {
-        public int width = 100, height = 100;
-    }
-
-    public class Texture2D : Texture { }
 
     public class AudioClip : Object
     {
@@ -34,35 +25,16 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Color color = Color.white;
-        public Shader shader;
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; shader = source.shader; }
-        public void SetColor(string property, Color value) { color = value; }
-        public void SetFloat(string property, float value) { }
     }
-
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
-
-    public class Font : Object { }
-
-    public class Mesh : Object { }
-
-    public class RuntimeAnimatorController : Object { }
 
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
 
-        public TextAsset() : this(string.Empty) { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { _bytes = bytes; }
 
         public string text { get { return Encoding.UTF8.GetString(_bytes); } }
-        public byte[] bytes { get { return _bytes; } }
         public override string ToString() { return text; }
     }
 
@@ -70,16 +42,10 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             return Placeholders.Load(Path.Combine(Application.dataPath, "Resources"), path, systemTypeInstance);
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
-
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     /// <summary>Loads assets from files: blank placeholders for art, text from text files, placeholder prefabs.</summary>
