@@ -72,7 +72,6 @@ namespace UnityEngine
             keysDown.Clear();
             keysDown.UnionWith(pressed);
             pressed.Clear();
-            Input.BeginFrame();
 
             Behaviour[] snapshot = behaviours.ToArray();
             foreach (Behaviour b in snapshot)
@@ -353,11 +352,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeTimer t in invokes.ToArray())
@@ -380,8 +374,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -390,32 +382,15 @@ namespace UnityEngine
         public void Reset() { }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal readonly IEnumerator Routine;
         internal bool done, waitEndOfFrame;
         float wakeTime;
         Coroutine waitFor;
@@ -424,18 +399,7 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            Routine = routine;
             stack.Push(routine);
-        }
-
-        internal string MethodName
-        {
-            get
-            {
-                string n = Routine.GetType().Name;
-                int a = n.IndexOf('<'), b = n.IndexOf('>');
-                return a >= 0 && b > a ? n.Substring(a + 1, b - a - 1) : n;
-            }
         }
 
         internal void ClearWait() { wakeTime = 0f; waitFor = null; waitOp = null; waitEndOfFrame = false; }
