@@ -35,7 +35,7 @@ static class Program
                     case "frames": Host.Frames(int.Parse(words[1])); break;
                     case "wait": Host.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Host.Frame(); break;
-                    case "click": Input.Click(0, Input.mousePosition); Host.Frames(2); break;
+                    case "click": Input.Click(0); Host.Frames(2); break;
                     case "send": Send(words[1], words[2], words.Skip(3).ToArray()); break;
                     case "show": if (words.Length > 1) ShowObject(words[1]); else Show(); break;
                     case "quit": Host.Quit(); return 0;

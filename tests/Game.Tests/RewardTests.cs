@@ -13,7 +13,7 @@ namespace Game.Tests
         {
             BoardTests.StartLevelFromHall();
             Ads.AdNetwork.HasFill = videoFills;
-            Placeholders.Make("TestLevel", "MeshRenderer", "TestLevel");
+            GameHost.Make("TestLevel", "SpriteRenderer", "TestLevel");
             Host.Frame();
             int silver = CurrencyManager.instance.Silver;
             Host.PressKey(KeyCode.C);
@@ -23,12 +23,12 @@ namespace Game.Tests
             Assert.Equal(2, GameRecord.User.level);
 
             // A watched video doubles the reward, counts it up and pays; without one the player closes the window.
-            window.SendMessage("Watch");
+            GameHost.Send(window, "Watch");
             Host.Wait(3.5f);
             if (!videoFills)
             {
                 Assert.Equal(silver, CurrencyManager.instance.Silver);
-                window.SendMessage("GameVictory");
+                GameHost.Send(window, "GameVictory");
                 Host.Wait(1.5f);
             }
             int reward = TSingleton<TableDB>.Singleton.LevelGoldTable[1].m_LevelBaseAward;
@@ -46,12 +46,12 @@ namespace Game.Tests
             Ads.AdNetwork.HasFill = false;
             for (int level = 1; level <= 2; level++)
             {
-                Placeholders.Make("TestLevel", "MeshRenderer", "TestLevel");
+                GameHost.Make("TestLevel", "SpriteRenderer", "TestLevel");
                 Host.Frame();
                 int silver = CurrencyManager.instance.Silver;
                 Host.PressKey(KeyCode.C);
                 Host.Frame();
-                GameHost.Window("GameVictory").SendMessage("GameVictory");
+                GameHost.Send(GameHost.Window("GameVictory"), "GameVictory");
                 Host.Wait(1.5f);
                 Assert.Equal(silver + TSingleton<TableDB>.Singleton.LevelGoldTable[level].m_LevelBaseAward, CurrencyManager.instance.Silver);
                 Host.Wait(3f);
@@ -80,7 +80,7 @@ namespace Game.Tests
             Assert.Equal(sum.ToString(), profits.profitsText.text);
 
             profits.TakeProfits();
-            GameHost.Window("GetProfits").SendMessage("GetReward");
+            GameHost.Send(GameHost.Window("GetProfits"), "GetReward");
             Host.Wait(1f);
             Assert.Equal(silver + sum, CurrencyManager.instance.Silver);
             Assert.True(GameRecord.User.IsProfitsTime);
@@ -99,7 +99,7 @@ namespace Game.Tests
             GameHost.Hall();
             int silver = CurrencyManager.instance.Silver;
             UIManager.instance.ShowWindow("GetProfits", new object[] { 300, true, booster, 2 });
-            GameHost.Window("GetProfits").SendMessage("GetReward");
+            GameHost.Send(GameHost.Window("GetProfits"), "GetReward");
             Host.Wait(1f);
 
             // The player quits and starts again: the record is read back.
