@@ -39,11 +39,19 @@ public class ProfitManager : TSingleton<ProfitManager>
     public int HotDogsProfitsCount;
     public int SimpleRestuarantProfitsCount;
     public int FrenchProfitsCount;
-    public int profitsCount;
+    /// <summary>The day's profits, kept in the record so that a restart on the same day shows the same sum.</summary>
+    public int profitsCount
+    {
+        get { return GameRecord.User.IntProfitsCount; }
+        set { GameRecord.User.IntProfitsCount = value; }
+    }
     /// <summary>The highest restaurant that earned (1 hot dogs, 2 simple restaurant, 3 French).</summary>
     public int profitsId;
-    /// <summary>Seconds until the profits may be taken again.</summary>
-    public float ProfitsTime;
+    /// <summary>Seconds until the profits may be taken again: the next day (SystemTime.Day) begins at local midnight.</summary>
+    public float ProfitsTime
+    {
+        get { return (float)(DateTime.Now.Date.AddDays(1) - DateTime.Now).TotalSeconds; }
+    }
 
     private ProfitManager()
     {
@@ -53,7 +61,6 @@ public class ProfitManager : TSingleton<ProfitManager>
     public void InitState()
     {
         GameRecord.User.IsProfitsTime = false;
-        ProfitsTime = 0;
     }
 }
 

@@ -60,7 +60,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ProfitsOfANewDayShowAfterTheDailyWindowAndArePaidOnce()
+        public void ProfitsOfANewDayShowAfterTheDailyWindowSurviveARestartAndArePaidOnce()
         {
             GameHost.Hall();
             for (int point = 1; point <= 11; point++)
@@ -75,15 +75,21 @@ namespace Game.Tests
             Host.Wait(1f);
             var profits = (UIProfits)UIManager.instance.GetWindow("Profits");
             Assert.True(profits.visible);
-            int sum = ProfitManager.instance.profitsCount, silver = CurrencyManager.instance.Silver;
+            int sum = ProfitManager.instance.profitsCount;
             Assert.InRange(sum, 100, 299);
             Assert.Equal(sum.ToString(), profits.profitsText.text);
 
+            GameHost.Hall(true).OpenProfits();
+            Host.Wait(1f);
+            profits = (UIProfits)UIManager.instance.GetWindow("Profits");
+            Assert.Equal(sum.ToString(), profits.profitsText.text);
+            int silver = CurrencyManager.instance.Silver;
             profits.TakeProfits();
             GameHost.Send(GameHost.Window("GetProfits"), "GetReward");
             Host.Wait(1f);
             Assert.Equal(silver + sum, CurrencyManager.instance.Silver);
             Assert.True(GameRecord.User.IsProfitsTime);
+            Assert.True(MainPanelControl.instance.visible && MainPanelControl.instance.profitsTime.gameObject.activeSelf);
             UIManager.instance.ShowWindow("Profits", Constants.EMPTY_PARAM);
             profits.TakeProfits();
             Assert.False(UIManager.instance.GetWindow("GetProfits").visible);
