@@ -37,14 +37,22 @@ public class UIGourmetfestival : BaseWindow
     }
 }
 
-/// <summary>A window of the hall's pop-up queue: when it hides, the main panel shows the next queued window.</summary>
+/// <summary>
+/// A window of the hall's pop-up queue: when it hides, the main panel shows the next queued window,
+/// or, hidden to open this window (its profits button) while no film plays, comes back.
+/// </summary>
 public class UIQueuedWindow : BaseWindow
 {
     protected override void OnHide()
     {
         base.OnHide();
-        if (MainPanelControl.instance != null)
-            MainPanelControl.instance.ShowWindow();
+        MainPanelControl panel = MainPanelControl.instance;
+        if (panel == null)
+            return;
+        if (!panel.visible && !GoodsManager.Singleton.isPlayFilm)
+            UIManager.instance.ShowWindow("MainPanel", null, UILayer.Popup);
+        else
+            panel.ShowWindow();
     }
 }
 
