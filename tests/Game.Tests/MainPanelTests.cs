@@ -31,6 +31,30 @@ namespace Game.Tests
             panel.OpenSetting();
             Assert.False(Shown("MainPanel"));
             Assert.True(Shown("GameSetting"));
+            UIManager.instance.GetWindow("GameSetting").Close();
+            Assert.True(Shown("MainPanel"));
+        }
+
+        [Fact]
+        public void AfterAWinTheOpenMachineShowsOnceAndThePanelComesBack()
+        {
+            MainPanelControl panel = GameHost.Hall();
+            Host.Wait(2f);
+            GameRecord.User.level = Constants.GourmetMachineOpenLevel + 1;
+            GameRecord.User.IsFirstOpenMachine = false;
+            GameRecord.User.IsOpenMachine = true;
+            GameRecord.User.MachineCoolingTime = DateTime.Now.AddHours(1).ToString();
+            GoodsManager.Singleton.isVectory = true;
+            PlayerData.instance.ContinuousPassLevels = 1;
+            panel.Close();
+            UIManager.instance.ShowWindow("MainPanel", null, UILayer.Popup);
+            Host.Wait(1f);
+            Assert.True(Shown("GourmetMachine"));
+            Assert.False(Shown("MainPanel"));
+            UIManager.instance.GetWindow("GourmetMachine").Close();
+            Host.Wait(1f);
+            Assert.False(Shown("GourmetMachine"));
+            Assert.True(Shown("MainPanel"));
         }
 
         [Fact]

@@ -38,8 +38,9 @@ public class UIGourmetfestival : BaseWindow
 }
 
 /// <summary>
-/// A window of the hall's pop-up queue: when it hides, the main panel shows the next queued window,
-/// or, hidden to open this window (its profits button) while no film plays, comes back.
+/// A window of the hall's pop-up queue, or one the main panel closes itself to open (Profits, Shop,
+/// GourmetMachine, GameSetting): when it hides, the panel shows the next queued window, or, hidden
+/// while no film plays, comes back.
 /// </summary>
 public class UIQueuedWindow : BaseWindow
 {
@@ -53,6 +54,19 @@ public class UIQueuedWindow : BaseWindow
             UIManager.instance.ShowWindow("MainPanel", null, UILayer.Popup);
         else
             panel.ShowWindow();
+    }
+}
+
+/// <summary>
+/// The gourmet machine (its contents are not in the project). The panel opens it after a won level
+/// (GoodsManager.isVectory) and holds its queue for it; once it hides, that win has been shown.
+/// </summary>
+public class UIGourmetMachine : UIQueuedWindow
+{
+    protected override void OnHide()
+    {
+        GoodsManager.Singleton.isVectory = false;
+        base.OnHide();
     }
 }
 
