@@ -24,11 +24,13 @@ public class Targets
     {
         this.levelname = _levelname;
 
-        // The config is loaded by level name only when _jsonStr is empty.
+        // The config is loaded by level name only when _jsonStr is empty; else it is parsed from it.
         if (string.IsNullOrEmpty(_jsonStr))
         {
             loadJson();
          }
+        else
+            targetConfig = UnityEngine.JsonUtility.FromJson<EditorModelTarget>(_jsonStr);
 
         initGridMap();
         initTargets();

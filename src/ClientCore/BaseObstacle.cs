@@ -97,9 +97,9 @@ namespace ClientCore
 					// Sprites are indexed by hp - 1, so the list needs at least as many sprites as
 					// the maximum hp.
 					spriteRender.sprite = spriteList.sprites [hp - 1];
-				} 
-			}else if (m_piece != null) {
-				UnityEngine.Object.Destroy (m_piece);
+				} else if (m_piece != null) {
+					UnityEngine.Object.Destroy (m_piece);
+				}
 			}
 		}
 	}

@@ -117,9 +117,10 @@ namespace ClientCore
             if (target == null && normalList.Count > 0)
             {
                 Dictionary<Grid, int>.Enumerator enumerator = normalList.GetEnumerator();
-                // The loop advances the enumerator GetRandom(0, Count) + 1 times. MoveNext stops
-                // at the end, so the last entry is kept when the roll runs past it.
-                for (int i = 0; i <= ToolsFunctions.GetRandom(0, normalList.Count); i++)
+                // The loop advances the enumerator GetRandom(0, Count) + 1 times, rolled once, so
+                // each candidate is as likely.
+                int index = ToolsFunctions.GetRandom(0, normalList.Count);
+                for (int i = 0; i <= index; i++)
                 {
                     if (enumerator.MoveNext())
                     {

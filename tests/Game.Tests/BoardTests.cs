@@ -69,6 +69,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnObstacleWithoutSpritesKeepsItsPieceWhileItHasHp()
+        {
+            Board(1);
+            var coom = new Obstacle("coom", "top", 342, 2, 2, 2);
+            coom.onCrush("Normal");
+            Host.Frame();
+            Assert.Equal(1, coom.hp);
+            Assert.True(coom.getGameObject() != null);
+        }
+
+        [Fact]
         public void OnlyTheHitThatTakesHpToZeroIsReported()
         {
             GridManager grids = Board(1);
@@ -189,6 +200,10 @@ namespace Game.Tests
             Assert.Equal(TARGET_TYPE.HIDDEN, hidden.m_TargetType);
             Assert.Equal(7, hidden.getTargetCount());
             Assert.Equal(3, hidden.getTargetCopy()[2].count);
+
+            // A level given as text is read from it, not from a file of its name.
+            string text = File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Level", "collect.json"));
+            Assert.Equal(5, new Targets("unsaved", text).getTargetCount());
         }
 
         /// <summary>A 12x9 level file (the area the collect count scans) with two goals, collect entries and hiddens.</summary>
