@@ -101,15 +101,16 @@ public class SoundManager : MonoBehaviour {
         if (clip == null)
         {
 
-            // Falls back to the scene holder when the common one lacks the clip. In a scene with
-            // no scene holder this is null.
-            clip =  _sceneAudioClips.TryGetAudioClip(musicName);
+            // Falls back to the scene holder, when one is loaded, if the common one lacks the clip.
+            if (_sceneAudioClips != null)
+                clip =  _sceneAudioClips.TryGetAudioClip(musicName);
         }
         if (clip != null) {
-            // With a delay, the clip is scheduled at a fixed one second at full volume, whatever
-            // the delay value, the loop flag or the sound setting.
+            // With a delay, the clip is played once after it at full volume, if sound is on; the
+            // loop flag is not used.
             if (delay > 0) {
-                LeanTween.delayedSound(clip, Vector3.zero, 1.0f);
+                if (PlayerData.instance.isSoundOpen)
+                    LeanTween.delayedSound(clip, Vector3.zero, 1.0f).delay = delay;
             }
             else {
                 // Sound effects are only played when the player has sound switched on.
@@ -203,9 +204,8 @@ public class SoundManager : MonoBehaviour {
             music.volume = 0;
         }
 
-        // This runs after the fade setup, so with music enabled Play is called a second time and
-        // the track restarts from the beginning.
-        if (PlayerData.instance.IsMusicOpen)
+        // With music switched off the track is stopped; a track already playing is not restarted.
+        if (PlayerData.instance.IsMusicOpen && isPlayAudio)
         {
             music.Play ();
         }else if(!PlayerData.instance.IsMusicOpen){

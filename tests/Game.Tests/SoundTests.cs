@@ -29,6 +29,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DelayedEffectWaitsItsDelayOnlyWithSoundOn()
+        {
+            SoundManager sm = InHall();
+            sm.PlayAudio(1, 0.5f);
+            Host.Wait(0.3f);
+            Assert.Null(GameObject.Find("LeanTween delayedSound"));
+            Host.Wait(0.3f);
+            Assert.Equal("sfx_button_click", GameObject.Find("LeanTween delayedSound").GetComponent<AudioSource>().oneShots.Single().name);
+            Host.Wait(1f);
+            PlayerData.instance.isSoundOpen = false;
+            sm.PlayAudio(1, 0.5f);
+            Host.Wait(1f);
+            Assert.Null(GameObject.Find("LeanTween delayedSound"));
+        }
+
+        [Fact]
         public void EnteringTheHallAgainLeavesOneMapHolder()
         {
             SoundManager sm = InHall();
