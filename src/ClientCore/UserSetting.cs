@@ -379,7 +379,7 @@ namespace ClientCore
 
         /// <summary>
         /// A null or empty string is treated as a new player and resets to defaults instead of
-        /// parsing.
+        /// parsing; so is text that gives no record, after logging an error.
         /// </summary>
         public void Parse(string s)
         {
@@ -395,8 +395,10 @@ namespace ClientCore
                 if (data == null)
                 {
                     ToolsFunctions.LogError("load user data error!");
+                    Clear();
                 }
-                userData = data;
+                else
+                    userData = data;
             }
         }
 
@@ -569,8 +571,7 @@ namespace ClientCore
 
         /// <summary>
         /// The getter rewrites a stored negative count to 0 before returning, so readers never see
-        /// a negative booster count. The setter checks the currently stored count, not the incoming
-        /// value.
+        /// a negative booster count. The setter stores a negative count as 0.
         /// </summary>
         public int itemZhaDanCount
         {
@@ -585,7 +586,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemZhaDanCount < 0)
+                if (value < 0)
                 {
                     userData.itemZhaDanCount = 0;
                 }
@@ -610,7 +611,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemZhaYaoCount < 0)
+                if (value < 0)
                 {
                     userData.itemZhaYaoCount = 0;
                 }
@@ -635,7 +636,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemCaihongCount < 0)
+                if (value < 0)
                 {
                     userData.itemCaihongCount = 0;
                 }
@@ -660,7 +661,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemChuiziCount < 0)
+                if (value < 0)
                 {
                     userData.itemChuiziCount = 0;
                 }
@@ -686,7 +687,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemSwitchCount < 0)
+                if (value < 0)
                 {
                     userData.itemSwitchCount = 0;
                 }
@@ -712,7 +713,7 @@ namespace ClientCore
             }
             set
             {
-                if (userData.itemBigHammerCount < 0)
+                if (value < 0)
                 {
                     userData.itemBigHammerCount = 0;
                 }

@@ -35,6 +35,10 @@ namespace Game.Tests
             user.stamina = 1;
             user.Parse(null);
             Assert.Equal(TSingleton<TableDB>.Singleton.GameCofnigTable[1].m_InitStamina, user.stamina);
+            // Text that gives no record starts a new player too.
+            user.stamina = 1;
+            user.Parse(" ");
+            Assert.Equal(TSingleton<TableDB>.Singleton.GameCofnigTable[1].m_InitStamina, user.stamina);
         }
 
         /// <summary>The messages of these names, each with the amount it is about as the subscriber reads it.</summary>
