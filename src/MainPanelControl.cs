@@ -847,7 +847,7 @@ public class MainPanelControl : BaseWindow
                 {
 
                     // The weekly count resets when the last opening was in a different week as
-                    // judged by IsSameWeek, which compares only week-of-month numbers.
+                    // judged by IsSameWeek.
                     if (GameRecord.User.IntHolidayGiftCount != 0 && !IsSameWeek(DateTime.Parse(GameRecord.User.HolidayOpenTime), System.DateTime.Now))
                     {
                         GameRecord.User.IntHolidayGiftCount = 0;
@@ -1294,7 +1294,7 @@ public class MainPanelControl : BaseWindow
             {
                 return;
             }
-            if (GameRecord.User.level == 10 && GameRecord.User.HasZDItemsGuide || (GameRecord.User.level == 16 && GameRecord.User.HasChItemsGuide) || (GameRecord.User.level == 19 && GameRecord.User.HasZYItemsGuide))
+            if (GameRecord.User.level == 10 && GameRecord.User.HasZDItemsGuide || (GameRecord.User.level == 16 && GameRecord.User.HasChItemsGuide) || (GameRecord.User.level == 18 && GameRecord.User.HasZYItemsGuide))
             {
                 return;
             }
@@ -1445,9 +1445,8 @@ public class MainPanelControl : BaseWindow
     /// <param name="targetTime"></param>
     private bool IsSameWeek(DateTime baseTime, DateTime targetTime)
     {
-        // Only week-of-month numbers are compared, so dates in different months with the same week
-        // number count as the same week.
-        if (getWeekNumInMonth(baseTime) == getWeekNumInMonth(targetTime))
+        // Week-of-month numbers are compared within the same month of the same year.
+        if (baseTime.Year == targetTime.Year && baseTime.Month == targetTime.Month && getWeekNumInMonth(baseTime) == getWeekNumInMonth(targetTime))
         {
             return true;
         }
@@ -2387,6 +2386,10 @@ public class MainPanelControl : BaseWindow
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        _goldChangeEvent.Dispose();
+        _levelChangeEvent.Dispose();
+        _apChangeEvent.Dispose();
+        _staminaChangeEvent.Dispose();
         instance = null;
         XinImage = null;
         for (int i = 0; i < startSpirte.Length; i++)

@@ -36,6 +36,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APanelLeftForALevelNoLongerFollowsTheRecord()
+        {
+            MainPanelControl panel = GameHost.Hall();
+            UnityEngine.UI.Text gold = panel.GoldCount;
+            GameHost.Send(panel.gameObject, "OpenStartGame");
+            Host.Wait(3f);
+            Assert.Null(GameHost.Window("MainPanel"));
+            GameRecord.User.silver = 250;
+            Assert.Equal("0", gold.text);
+        }
+
+        [Fact]
         public void AfterAWinTheOpenMachineShowsOnceAndThePanelComesBack()
         {
             MainPanelControl panel = GameHost.Hall();
