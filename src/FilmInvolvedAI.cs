@@ -10,13 +10,18 @@ public abstract class FilmInvolvedAI : AbstractCharactor
     public NavMeshAgent nav;
 
     /// <summary>
-    /// Init runs straight away, while registration waits for the controller, which may wake later.
+    /// Init runs straight away, while registration, on each enable, waits for the controller, which
+    /// may wake later.
     /// </summary>
     protected void Awake()
     {
+        Init();
+    }
+
+    protected virtual void OnEnable()
+    {
         //等待事件管理器产生，产生后注册自己的方法;
         StartCoroutine(AddEvent());
-        Init();
     }
 
     protected virtual void Start ()

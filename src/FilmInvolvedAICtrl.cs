@@ -86,7 +86,8 @@ public class FilmInvolvedAICtrl : MonoBehaviour {
     IEnumerator startai()
     {
         yield return new WaitForSeconds(5f);
-        StartAI();
+        if (StartAI != null)
+            StartAI();
     }
 
     void OnDisable()

@@ -14,7 +14,8 @@ public class InteractiveItem : MonoBehaviour
 
     private void OnDestroy()
     {
-        InteractiveController.Singleton.RemoveItem(InteractiveID);
+        if (InteractiveController.Singleton.GetGameObject(InteractiveID) == this)
+            InteractiveController.Singleton.RemoveItem(InteractiveID);
     }
 
     /// <summary>

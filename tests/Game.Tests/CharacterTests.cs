@@ -90,6 +90,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFilmCharacterDisabledAndEnabledAgainStillStartsWithTheFilm()
+        {
+            GameHost.Reset();
+            GameRecord.User.progressPlot = 109;
+            GameObject lily = GameHost.Make("Lily", "Animator", "NavMeshAgent", "LilyAI.time = 2");
+            lily.GetComponent<LilyAI>().nav = lily.GetComponent<NavMeshAgent>();
+            new GameObject("FilmInvolvedAICtrl").AddComponent<FilmInvolvedAICtrl>();
+            Host.Wait(0.6f);
+            lily.SetActive(false);
+            lily.SetActive(true);
+            Host.Frame();
+            FilmInvolvedAICtrl.instance.ExecuteStartEvent();
+            Host.Wait(5.1f);
+            Assert.Equal((int)LilyAnimEnun.Run, lily.GetComponent<Animator>().GetInteger("LilyInt"));
+        }
+
+        [Fact]
         public void HotdogCustomerQueuesSitsIsServedAndLeaves()
         {
             GameHost.Reset();
