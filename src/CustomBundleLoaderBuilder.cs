@@ -22,8 +22,8 @@ public class CustomBundleLoaderBuilder : AbstractLoaderBuilder
     {
         Uri baseUri = this.BaseUri;
 
-        // Cached bundles return before the encryption check, so they never reach the decryptor.
-        if (useCache && BundleUtil.ExistsInCache(bundleInfo))
+        // Only plain bundles load from the cache; an encrypted one goes on to its decryptor.
+        if (useCache && !bundleInfo.IsEncrypted && BundleUtil.ExistsInCache(bundleInfo))
         {
             baseUri = this.BaseUri;
             return new WWWBundleLoader(new Uri(baseUri, bundleInfo.Filename), bundleInfo, dependencies, manager, useCache);

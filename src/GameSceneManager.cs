@@ -105,6 +105,7 @@ public class GameSceneManager
         if (_sceneConfig != null)
         {
             // These are reset so that a second load starts the bar from zero again.
+            _progress = 0;
             _curProgress = 0;
             _updateProgress = 0;
             //开始记录进度

@@ -47,7 +47,7 @@ public class Gradient : BaseMeshEffect
             {
                 topY = y;
             }
-            else if (y < bottomY)
+            if (y < bottomY)
             {
                 bottomY = y;
             }

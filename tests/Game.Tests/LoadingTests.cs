@@ -127,6 +127,12 @@ namespace Game.Tests
             Assert.StartsWith(BundleUtil.GetReadOnlyDirectory(), b.Uri.LocalPath);
             Assert.IsType<CryptographBundleLoader>(c);
             Assert.Throws<NotSupportedException>(() => builder.Create(null, unknown));
+
+            // A cached encrypted bundle still goes through the decryptor.
+            Directory.CreateDirectory(BundleUtil.GetCacheDirectory());
+            File.WriteAllText(BundleUtil.GetCacheDirectory() + "manifest.dat", "");
+            Assert.IsType<WWWBundleLoader>(builder.Create(null, shipped));
+            Assert.IsType<CryptographBundleLoader>(builder.Create(null, locked));
         }
     }
 }
