@@ -56,12 +56,12 @@ public class Targets
         // set to target_collect.Length. For example, 3 entries and 2 such cells give 5.
         if (_levelType == "collect" || (targetConfig.target_collect != null && targetConfig.target_collect.Length > 0))
         {
-            EditorModelPieceItem count = null;
+            EditorModelPieceItem collectTarget = null;
             for (int i = 0; i < targets.Count; i++)
             {
                 if (targets[i].piece == 201)
                 {
-                    count = targets[i];
+                    collectTarget = targets[i];
                 }
             }
             // This scans a fixed area of x 0..11 and y 0..8, whatever column and row are.
@@ -71,10 +71,10 @@ public class Targets
                 {
                     if (getPieceForLayer(1, i, j) == "collect")
                     {
-                        if (count == null)
+                        if (collectTarget == null)
                             this.targets.Add(new EditorModelPieceItem(0, 201, targetConfig.target_collect.Length));
                         else
-                            count.count++;
+                            collectTarget.count++;
                     }
                 }
             }
@@ -211,7 +211,7 @@ public class Targets
             {
                 // The grid string is row-major, so cell (x, y) is at char y*column + x and '1'
                 // marks a playable cell. For example, with 9 columns, cell (2,3) is char 29.
-                this.gridMap[i, j] = this.targetConfig.grid.ToString().ToCharArray()[j * getColumn() + i] == '1';
+                this.gridMap[i, j] = this.targetConfig.grid.ToCharArray()[j * getColumn() + i] == '1';
 
                 if(this.gridMap[i, j])
                 {

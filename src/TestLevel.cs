@@ -26,6 +26,6 @@ public class TestLevel : MonoBehaviour
 
     public void EnterLevel()
     {
-        TSingleton<Scene>.Singleton.EnterScene(3, 1);
+        TSingleton<Scene>.Singleton.EnterScene(Scene.SceneType.GAME, 1);
     }
 }

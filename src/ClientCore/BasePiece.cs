@@ -108,9 +108,8 @@ namespace ClientCore
             AssetBundleManager bundleMgr = Context.GetApplicationContext().GetService<AssetBundleManager>();
             IBundle bundle = bundleMgr.GetBundle("piece/prefabs/element"); 
             
-            var loadClip = bundle.LoadAsset<GameObject>("02.Piece/Prefabs/Element/" + name + ".prefab");
-            GameObject instance = GameObject.Instantiate(loadClip) as GameObject;
-            return instance;
+            var prefab = bundle.LoadAsset<GameObject>("02.Piece/Prefabs/Element/" + name + ".prefab");
+            return GameObject.Instantiate(prefab);
         }
 
         public bool updatable
@@ -469,40 +468,40 @@ namespace ClientCore
                 // piece never overshoots its stop point.
                 float newPosX = pos.x + dropSpeed * dropDirection.x * delataTime * Constants.DROP_SPEED_MODIFIER;
                 float newPosY = pos.y + dropSpeed * dropDirection.y * delataTime * Constants.DROP_SPEED_MODIFIER;
-				float posXTemp = 0;
-				float posYTemp = 0;
+				float stopPosX = 0;
+				float stopPosY = 0;
 
                 // A pending disappear point takes precedence over the target as the stop position.
                 if (disappearPosX != -999 || disappearPosY != -999)
                 {
-					posXTemp = disappearPosX;
-					posYTemp = disappearPosY;
+					stopPosX = disappearPosX;
+					stopPosY = disappearPosY;
                 }
                 else 
                 {
-					posXTemp = targetPosX;
-					posYTemp = targetPosY;
+					stopPosX = targetPosX;
+					stopPosY = targetPosY;
                 }
 
 				if (dropDirection.x > 0)
 				{
 					
-					newPosX = newPosX >= posXTemp ? posXTemp : newPosX;
+					newPosX = newPosX >= stopPosX ? stopPosX : newPosX;
 				} 
 				else if (dropDirection.x < 0)
 				{
-					newPosX = newPosX <= posXTemp ? posXTemp : newPosX;
+					newPosX = newPosX <= stopPosX ? stopPosX : newPosX;
 				}
 				else
 				{
 					// With no movement on an axis, the piece snaps directly onto the stop
 					// coordinate.
-					newPosX = posXTemp;
+					newPosX = stopPosX;
 				}
 
 				if (dropDirection.y < 0)
 				{
-					newPosY = newPosY <= posYTemp ? posYTemp : newPosY;
+					newPosY = newPosY <= stopPosY ? stopPosY : newPosY;
 				} 
 				else if (dropDirection.y > 0)
 				{
@@ -510,7 +509,7 @@ namespace ClientCore
 				}
 				else 
 				{
-					newPosY = posYTemp;
+					newPosY = stopPosY;
 				}
 
 

@@ -60,8 +60,7 @@ namespace ClientCore
             }
             for (int i = 0; i < _beesPiece.Count; i++)
             {
-                Grid localTarget = null;
-                localTarget = _beesPiece[i].getGrid();
+                Grid localTarget = _beesPiece[i].getGrid();
                 GameObject.Destroy(_beesPiece[i].getGameObject());
                 // _isBeesSplit stays true until the last split effect's callback clears it.
                 _isBeesSplit = true;
@@ -85,41 +84,41 @@ namespace ClientCore
 
         private void CreatAnother(Grid grid)
         {
-            Dictionary<Grid, int> normalList = getBeesGrids(grid);
-            applyBeesToRandomGrid(normalList, grid);
+            Dictionary<Grid, int> candidates = getBeesGrids(grid);
+            applyBeesToRandomGrid(candidates, grid);
         }
 
-        private Dictionary<Grid, int> getBeesGrids(Grid list)
+        private Dictionary<Grid, int> getBeesGrids(Grid grid)
         {
-            Dictionary<Grid, int> normalList = new Dictionary<Grid, int>();
+            Dictionary<Grid, int> candidates = new Dictionary<Grid, int>();
             GridManager grids = GridManager.Instance();
             for (int i = 0; i < 4; i++)
             {
-                Point nextP = new Point(list.x + directions[i].x, list.y + directions[i].y);
+                Point nextP = new Point(grid.x + directions[i].x, grid.y + directions[i].y);
                 // Candidates are valid tiles that have a piece, are not already a cocoon or a bee,
                 // and are not obstacles.
                 if (grids.getLevelConfig().isValid(nextP.x, nextP.y) && 
-                    !normalList.ContainsKey(grids.m_grids[nextP .x, nextP.y]) &&
+                    !candidates.ContainsKey(grids.m_grids[nextP .x, nextP.y]) &&
                     grids.m_grids[nextP.x, nextP.y].getHighestPiece() != null &&
                     grids.m_grids[nextP.x, nextP.y].getHighestPiece().name != "coom"&&
                     grids.m_grids[nextP.x, nextP.y].getHighestPiece().name != "bees" &&
                     !grids.m_grids[nextP.x, nextP.y].isObstacle())
                 {
-                    normalList.Add(grids.m_grids[nextP.x, nextP.y], i);
+                    candidates.Add(grids.m_grids[nextP.x, nextP.y], i);
                 }
             }
-            return normalList;
+            return candidates;
         }
 
-        private void applyBeesToRandomGrid(Dictionary<Grid, int> normalList, Grid grid)
+        private void applyBeesToRandomGrid(Dictionary<Grid, int> candidates, Grid grid)
         {
             Grid target = null;
-            if (target == null && normalList.Count > 0)
+            if (target == null && candidates.Count > 0)
             {
-                Dictionary<Grid, int>.Enumerator enumerator = normalList.GetEnumerator();
+                Dictionary<Grid, int>.Enumerator enumerator = candidates.GetEnumerator();
                 // The loop advances the enumerator GetRandom(0, Count) + 1 times, rolled once, so
                 // each candidate is as likely.
-                int index = ToolsFunctions.GetRandom(0, normalList.Count);
+                int index = ToolsFunctions.GetRandom(0, candidates.Count);
                 for (int i = 0; i <= index; i++)
                 {
                     if (enumerator.MoveNext())
@@ -130,24 +129,24 @@ namespace ClientCore
                 }
             }
             if (target != null && !target.isObstacle()) {
-                PIECE_EFFCT_TYPE _effectType = PIECE_EFFCT_TYPE.BEES_FENLIESHANG;
+                PIECE_EFFCT_TYPE effectType = PIECE_EFFCT_TYPE.BEES_FENLIESHANG;
                 // Vertical offsets are checked after horizontal ones, so they decide the
                 // direction. A diagonal cannot arise from the four neighbours.
                 if (target.x - grid.x > 0)
                 {
-                    _effectType = PIECE_EFFCT_TYPE.BEES_FENLIEYOU;
+                    effectType = PIECE_EFFCT_TYPE.BEES_FENLIEYOU;
                 }
                 if (target.x - grid.x < 0)
                 {
-                    _effectType = PIECE_EFFCT_TYPE.BEES_FENLIEZUO;
+                    effectType = PIECE_EFFCT_TYPE.BEES_FENLIEZUO;
                 }
                 if (target.y - grid.y > 0)
                 {
-                    _effectType = PIECE_EFFCT_TYPE.BEES_FENLIESHANG;
+                    effectType = PIECE_EFFCT_TYPE.BEES_FENLIESHANG;
                 }
                 if (target.y - grid.y < 0)
                 {
-                    _effectType = PIECE_EFFCT_TYPE.BEES_FENLIEXIA;
+                    effectType = PIECE_EFFCT_TYPE.BEES_FENLIEXIA;
                 }
                 _isBeesSecond = true;
                 EffectManager.playBeesFenlieEffect(Common.getPiecePosition(grid.x, grid.y), Vector3.zero, () =>
@@ -158,7 +157,7 @@ namespace ClientCore
                     if (target.topPiece != null && target.topPiece.name == "coom")
                     {
                         GameObject.Destroy(target.topPiece.getGameObject());
-                        applyBeesToRandomGrid(normalList, grid);
+                        applyBeesToRandomGrid(candidates, grid);
                     }
                     // A bee that arrived on the target meanwhile blocks the cocoon, and
                     // _isBeesSecond stays true.
@@ -169,7 +168,7 @@ namespace ClientCore
                     _isBeesSecond = false;
                     target.topPiece = PieceCreater.createPieceByConfigName("coom", target.x, target.y);
 
-                },_effectType);
+                },effectType);
             }
         }
     }
