@@ -45,9 +45,9 @@ public class MainPanelControl : BaseWindow
     public GameObject specialButton;
     public Text specialTime;
     public GameObject StartGame;
-    Animator startbtn;
+    Animator startButtonAnimator;
     public GameObject DramaShow;
-    Animator Dramabtn;
+    Animator dramaButtonAnimator;
     float mainPanelCheckTime = 0;
     bool isOnTap = false;
     public GameObject openMachine;
@@ -1316,22 +1316,22 @@ public class MainPanelControl : BaseWindow
     /// </summary>
     void CheckShowQueue()
     {
-        string logJson = PlayerData.instance.ShowActivity;
-        ShowQueue show;
+        string queueJson = PlayerData.instance.ShowActivity;
+        ShowQueue queue;
         // Empty persisted JSON means an empty queue. A null value would throw here.
-        if (logJson.Equals(string.Empty))
+        if (queueJson.Equals(string.Empty))
         {
-            show = new ShowQueue();
+            queue = new ShowQueue();
         }
         else
         {
-            show = JsonUtility.FromJson<ShowQueue>(logJson);
+            queue = JsonUtility.FromJson<ShowQueue>(queueJson);
         }
-        if (show.showList.Count > 0)
+        if (queue.showList.Count > 0)
         {
-            ShowActivityWindow((ACTIVITY_TYPE)show.showList[0]);
-            show.showList.RemoveAt(0);
-            PlayerData.instance.ShowActivity = JsonUtility.ToJson(show);
+            ShowActivityWindow((ACTIVITY_TYPE)queue.showList[0]);
+            queue.showList.RemoveAt(0);
+            PlayerData.instance.ShowActivity = JsonUtility.ToJson(queue);
         }
     }
 
@@ -1393,24 +1393,24 @@ public class MainPanelControl : BaseWindow
     public void AddShowQueue(ACTIVITY_TYPE type)
 	{
         Debug.Log(type.ToString());
-        string logJson = PlayerData.instance.ShowActivity;
-        ShowQueue show;
-        if (logJson.Equals(string.Empty))
+        string queueJson = PlayerData.instance.ShowActivity;
+        ShowQueue queue;
+        if (queueJson.Equals(string.Empty))
         {
-            show = new ShowQueue();
+            queue = new ShowQueue();
         }
         else
         {
-            show = JsonUtility.FromJson<ShowQueue>(logJson);
+            queue = JsonUtility.FromJson<ShowQueue>(queueJson);
         }
         // Duplicates are dropped and the list is sorted, so pop-ups show in ascending
         // ACTIVITY_TYPE order, not in order added.
-        if (!show.showList.Contains((int)type))
+        if (!queue.showList.Contains((int)type))
         {
-            show.showList.Add((int)type);
+            queue.showList.Add((int)type);
         }
-        show.showList.Sort();
-        PlayerData.instance.ShowActivity = JsonUtility.ToJson(show);
+        queue.showList.Sort();
+        PlayerData.instance.ShowActivity = JsonUtility.ToJson(queue);
 	}
 
     /// <summary>
@@ -1432,9 +1432,7 @@ public class MainPanelControl : BaseWindow
         // Wednesday, first week holds 5 days; the 12th gives diff 7, so (7/7 - 1) + 1 + 1 = 2.
         diffday = diffday > 0 ? diffday : 1;
         //当前是第几周,如果整除7就减一天  
-        int WeekNumInMonth = ((diffday % 7) == 0 ? (diffday / 7 - 1) : (diffday / 7)) + 1 + ((dayInMonth > firstWeekEndDay) ? 1 : 0);
-
-        return WeekNumInMonth;
+        return ((diffday % 7) == 0 ? (diffday / 7 - 1) : (diffday / 7)) + 1 + ((dayInMonth > firstWeekEndDay) ? 1 : 0);
 
     }
 
@@ -1466,8 +1464,8 @@ public class MainPanelControl : BaseWindow
     void Awake()
     {
         instance = this;
-        startbtn = StartGame.GetComponent<Animator>();
-        Dramabtn = DramaShow.GetComponent<Animator>();
+        startButtonAnimator = StartGame.GetComponent<Animator>();
+        dramaButtonAnimator = DramaShow.GetComponent<Animator>();
     }
 
     /// <summary>
@@ -1518,14 +1516,14 @@ public class MainPanelControl : BaseWindow
 	{
 		base.OnCreated();
 		gameConfigTable = new TableGameConfig();
-		if (!TSingleton<TableDB>.Singleton.GameCofnigTable.ContainsRow(1))
+		if (!TSingleton<TableDB>.Singleton.GameCofnigTable.ContainsRow(TableGameConfig.GAME_CONFIG_DEFAULT_ID))
 		{
 			string error_info = "Init Scene Error! GameCofnigTable id error! GameCofnigTable id is[" + 1 + "]";
 			ToolsFunctions.LogError(StringUtils.LinkText(error_info));
 		}
 		else
 		{
-			gameConfigTable = TSingleton<TableDB>.Singleton.GameCofnigTable[1];
+			gameConfigTable = TSingleton<TableDB>.Singleton.GameCofnigTable[TableGameConfig.GAME_CONFIG_DEFAULT_ID];
 		}
 		_timer = TimerManagerEx.GetTimer(this.gameObject);
 		storyPointManager = new StoryPointManager();
@@ -1728,20 +1726,20 @@ public class MainPanelControl : BaseWindow
         yield return new WaitForSeconds(3);
         float payCount = GameRecord.User.GoldPayCount;
         DateTime now = DateTime.Now;
-        int dimini = GetIntervalTimes();
+        int interval = GetIntervalTimes();
         if (!string.IsNullOrEmpty(GameRecord.User.LastInsertTime))
         {
-            double minsConvert = (now - DateTime.Parse(GameRecord.User.LastInsertTime)).TotalMinutes;
+            double minutesSinceLast = (now - DateTime.Parse(GameRecord.User.LastInsertTime)).TotalMinutes;
             // A second interstitial within 2 minutes is skipped; a negative gap from a clock
             // change is not treated as cooldown.
-            if ((float)minsConvert < 2 && minsConvert > 0)
+            if ((float)minutesSinceLast < 2 && minutesSinceLast > 0)
             {
                 Debug.Log("CD2min");
                 yield break;
             }
         }
         // Ad is flagged only when the next return to the main scene hits the interval exactly.
-        if (TSingleton<GoodsManager>.Singleton.BackMainSceneCount + 1 == dimini)
+        if (TSingleton<GoodsManager>.Singleton.BackMainSceneCount + 1 == interval)
         {
             GameRecord.User.InsertAd = true;
             TSingleton<GameRecord>.Singleton.SaveUser(true);
@@ -1753,22 +1751,22 @@ public class MainPanelControl : BaseWindow
     /// </summary>
     public int GetIntervalTimes()
     {
-        int dianxiaoN2 = GameRecord.User.DiminiRank;
-        dianxiaoN2 = Mathf.Clamp(dianxiaoN2, 0, 3);
+        int rankIndex = GameRecord.User.DiminiRank;
+        rankIndex = Mathf.Clamp(rankIndex, 0, 3);
 
         float payCount = GameRecord.User.GoldPayCount;
         // Pay tiers: up to 1.99 low, below 9.99 middle, 9.99 and above high.
         if (payCount <= 1.99f)
         {
-            return lowPlayer[dianxiaoN2];
+            return lowPlayer[rankIndex];
         }
         else if (payCount < 9.99f && payCount >= 1.99f)
         {
-            return middlePlayer[dianxiaoN2];
+            return middlePlayer[rankIndex];
         }
         else
         {
-            return highPlayer[dianxiaoN2];
+            return highPlayer[rankIndex];
         }
 
     }
@@ -1778,7 +1776,7 @@ public class MainPanelControl : BaseWindow
     /// </summary>
     void GuideCloseWindow()
     {
-        var dialog = new Dictionary<int, List<TableRowUIConfig>>();
+        var preloadRowsByScene = new Dictionary<int, List<TableRowUIConfig>>();
         for (int i = 0, count = TSingleton<TableDB>.Singleton.UIConfigTable.RowCount(); i < count; ++i)
         {
             var row = TSingleton<TableDB>.Singleton.UIConfigTable.GetRowByIndex(i);
@@ -1786,22 +1784,22 @@ public class MainPanelControl : BaseWindow
             {
                 for (int j = 0; j < row.m_SceneType.Length; ++j)
                 {
-                    if (!dialog.ContainsKey(row.m_SceneType[j]))
+                    if (!preloadRowsByScene.ContainsKey(row.m_SceneType[j]))
                     {
-                        dialog[row.m_SceneType[j]] = new List<TableRowUIConfig>();
+                        preloadRowsByScene[row.m_SceneType[j]] = new List<TableRowUIConfig>();
                     }
-                    dialog[row.m_SceneType[j]].Add(row);
+                    preloadRowsByScene[row.m_SceneType[j]].Add(row);
                 }
             }
         }
-        if (dialog.ContainsKey(2))
+        if (preloadRowsByScene.ContainsKey((int)ClientCore.SceneType.HALL))
         {
-            var list = dialog[2];
+            var list = preloadRowsByScene[(int)ClientCore.SceneType.HALL];
 
             for (int i = 0; i < list.Count; ++i)
             {
                 var t = list[i];
-                if (t.layer == (int)UILayer.Popup && t.m_SceneType[0] == 2 && t.m_IsPreLoad == (int)WindowPreLoadType.Preload)
+                if (t.layer == (int)UILayer.Popup && t.m_SceneType[0] == (int)ClientCore.SceneType.HALL && t.m_IsPreLoad == (int)WindowPreLoadType.Preload)
                 {
                     // Stops closing at the first profits window, so popups after it in the list
                     // stay open.
@@ -1976,8 +1974,8 @@ public class MainPanelControl : BaseWindow
 
     void randomOpenJuice(int day)
     {
-        float itemValue = UnityEngine.Random.Range(0f, 1f);
-        if (itemValue < Constants.juice_open_rate[day])
+        float roll = UnityEngine.Random.Range(0f, 1f);
+        if (roll < Constants.juice_open_rate[day])
         {
             openJuiceActivity();
         }
@@ -2108,10 +2106,10 @@ public class MainPanelControl : BaseWindow
         {
             isOnTap = true;
             mainPanelCheckTime = 0;
-            Dramabtn.SetInteger("state", 0);
-            Dramabtn.SetTrigger("Normal");
-            startbtn.SetInteger("state", 0);
-            startbtn.SetTrigger("Normal");
+            dramaButtonAnimator.SetInteger("state", 0);
+            dramaButtonAnimator.SetTrigger("Normal");
+            startButtonAnimator.SetInteger("state", 0);
+            startButtonAnimator.SetTrigger("Normal");
         }
         if (Input.GetMouseButtonUp(0))
         {
@@ -2127,11 +2125,11 @@ public class MainPanelControl : BaseWindow
                 mainPanelCheckTime = 0;
                 if (LinePower.instance.linePower > 1 )
                 {
-                    Dramabtn.SetInteger("state", 1);
+                    dramaButtonAnimator.SetInteger("state", 1);
                 }
                 else if (LinePower.instance.linePower == 0 )
                 {
-                    startbtn.SetInteger("state", 1);
+                    startButtonAnimator.SetInteger("state", 1);
                 }
             }
         }
@@ -2166,10 +2164,10 @@ public class MainPanelControl : BaseWindow
     {
         Transform parent = GameObject.Find("Enviorments/HotDogs_restautant/HotDogs_Cart").transform;
 
-        GameObject obj = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "HotDogGoldClick", null);
-        obj.transform.GetComponent<Animator>().SetInteger("state", 1);
-        obj.GetComponent<Transform>().position = new Vector3(-38.91f, 5.59f, 1.39f);
-        obj.transform.SetParent(parent);
+        GameObject goldClick = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "HotDogGoldClick", null);
+        goldClick.transform.GetComponent<Animator>().SetInteger("state", 1);
+        goldClick.GetComponent<Transform>().position = new Vector3(-38.91f, 5.59f, 1.39f);
+        goldClick.transform.SetParent(parent);
         hasHotDogBtn = true;
     }
 
@@ -2178,10 +2176,10 @@ public class MainPanelControl : BaseWindow
 
         Transform parent = GameObject.Find("Enviorments/2D/Simple restaurant OLD").transform;
 
-        GameObject obj = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "SimpleGoldClick", null);
-        obj.transform.GetComponent<Animator>().SetInteger("state", 1);
-        obj.GetComponent<Transform>().position = new Vector3(-12.2f, 2.56f, 11.74f);
-        obj.transform.SetParent(parent);
+        GameObject goldClick = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "SimpleGoldClick", null);
+        goldClick.transform.GetComponent<Animator>().SetInteger("state", 1);
+        goldClick.GetComponent<Transform>().position = new Vector3(-12.2f, 2.56f, 11.74f);
+        goldClick.transform.SetParent(parent);
         hasSimpleBtn = true;
         Debug.Log("something got here: " + hasSimpleBtn);
     }
@@ -2191,10 +2189,10 @@ public class MainPanelControl : BaseWindow
 
         Transform parent = GameObject.Find("Enviorments/2D/French restautant/French_Bar").transform;
 
-        GameObject obj = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "FrechGoldClick", null);
-        obj.transform.GetComponent<Animator>().SetInteger("state", 1);
-        obj.GetComponent<Transform>().position = new Vector3(24.54f, 2.95f, 7.76f);
-        obj.transform.SetParent(parent);
+        GameObject goldClick = TSingleton<RPrefab>.Singleton.Instantiate("Prefabs/Models", "FrechGoldClick", null);
+        goldClick.transform.GetComponent<Animator>().SetInteger("state", 1);
+        goldClick.GetComponent<Transform>().position = new Vector3(24.54f, 2.95f, 7.76f);
+        goldClick.transform.SetParent(parent);
         hasFrenchBtn = true;
     }
 
@@ -2253,8 +2251,8 @@ public class MainPanelControl : BaseWindow
         if (!string.IsNullOrEmpty(GameRecord.User.PlayGameAdLastOpenTime))
         {
             DateTime trueLastTime = DateTime.Parse(GameRecord.User.PlayGameAdLastOpenTime);
-            double minsConvert = (now - trueLastTime).TotalMinutes;
-            if ((float)minsConvert < 2 && minsConvert > 0)
+            double minutesSinceLast = (now - trueLastTime).TotalMinutes;
+            if ((float)minutesSinceLast < 2 && minutesSinceLast > 0)
             {
                 return;
             }
@@ -2286,19 +2284,19 @@ public class MainPanelControl : BaseWindow
     void Timespeed()
     {
 
-        TimeSpan old = DateTime.Parse(GameRecord.User.myTime) - DateTime.Now;
-        if (old.TotalSeconds >= 0)
+        TimeSpan remaining = DateTime.Parse(GameRecord.User.myTime) - DateTime.Now;
+        if (remaining.TotalSeconds >= 0)
         {
-            if (old.Hours > 0)
+            if (remaining.Hours > 0)
             {
                 // Hours above 0 use three fields and a smaller font; days in the span are not
                 // shown.
-                textStaminaStatus.text = old.Hours.ToString().PadLeft(2, '0') + " : " + old.Minutes.ToString().PadLeft(2, '0') + " : " + old.Seconds.ToString().PadLeft(2, '0');
+                textStaminaStatus.text = remaining.Hours.ToString().PadLeft(2, '0') + " : " + remaining.Minutes.ToString().PadLeft(2, '0') + " : " + remaining.Seconds.ToString().PadLeft(2, '0');
                 textStaminaStatus.fontSize = 40;
             }
             else
             {
-                textStaminaStatus.text = old.Minutes.ToString().PadLeft(2, '0') + " : " + old.Seconds.ToString().PadLeft(2, '0');
+                textStaminaStatus.text = remaining.Minutes.ToString().PadLeft(2, '0') + " : " + remaining.Seconds.ToString().PadLeft(2, '0');
                 textStaminaStatus.fontSize = 58;
             }
 
