@@ -58,8 +58,8 @@ public abstract class BaseGameState
 	public void ChangeState(StateType state)
 	{
 		ApplicationContext context = Context.GetApplicationContext();
-		IStateService _gameState = context.GetService<IStateService>();
+		IStateService stateService = context.GetService<IStateService>();
 		
-		_gameState.ChangeState(state);
+		stateService.ChangeState(state);
 	}
 }

@@ -17,7 +17,7 @@ public class EditorLauncher : MonoBehaviour
 
 		ApplicationContext context = Context.GetApplicationContext();
 		_gameState = new EditorStateService();
-		context.GetContainer().Register<IStateService>((IStateService)_gameState);
+		context.GetContainer().Register<IStateService>(_gameState);
 	}
 
 	void Start()

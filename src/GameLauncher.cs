@@ -36,7 +36,7 @@ public class GameLauncher : MonoBehaviour
         ApplicationContext context = Context.GetApplicationContext();
 	
 		_gameState = new GameStateService();
-		context.GetContainer().Register<IStateService>((IStateService)_gameState);
+		context.GetContainer().Register<IStateService>(_gameState);
 
 		FirebaseMessaging.TokenReceived += FirebaseMessaging_TokenReceived;
 	}

@@ -101,8 +101,8 @@ public class GameSceneManager
             return;
         }
 
-        TableRowSceneConfig _sceneConfig = TSingleton<TableDB>.Singleton.SceneConfigTable[tableID];
-        if (_sceneConfig != null)
+        TableRowSceneConfig sceneConfig = TSingleton<TableDB>.Singleton.SceneConfigTable[tableID];
+        if (sceneConfig != null)
         {
             // These are reset so that a second load starts the bar from zero again.
             _progress = 0;
@@ -117,13 +117,13 @@ public class GameSceneManager
             _autoSceneActive = autoSceneActive;
 
             // Type 2 loads as HALL, and only HALL loads switch the sound scene on completion.
-            if (_sceneConfig.m_SceneType == 2)
+            if (sceneConfig.m_SceneType == (int)ClientCore.SceneType.HALL)
             {
-                LoadSceneByCallback("Scene/" + _sceneConfig.m_SceneName + ".unity", ClientCore.SceneType.HALL);
+                LoadSceneByCallback("Scene/" + sceneConfig.m_SceneName + ".unity", ClientCore.SceneType.HALL);
             }
             else
             {
-                LoadSceneByCallback("Scene/" + _sceneConfig.m_SceneName + ".unity", ClientCore.SceneType.GAME);
+                LoadSceneByCallback("Scene/" + sceneConfig.m_SceneName + ".unity", ClientCore.SceneType.GAME);
             }
         }
     }

@@ -32,7 +32,6 @@ public class InitEditorState : BaseGameState
 	
     IResources CreateResources()
     {
-        IResources _resources = null;
-		return _resources;
+		return null;
     }
 }

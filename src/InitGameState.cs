@@ -67,8 +67,6 @@ public class InitGameState : BaseGameState
 	
     IResources CreateResources()
     {
-        IResources _resources = null;
-		
 		//Loxodon使用
 		IBundleManifestLoader bundleManifestLoader = new BundleManifestLoader ();
 		BundleManifest manifest = bundleManifestLoader.Load(BundleUtil.GetReadOnlyDirectory() + BundleSetting.ManifestFilename);
@@ -78,9 +76,7 @@ public class InitGameState : BaseGameState
 		RijndaelCryptograph cryptograph = new RijndaelCryptograph(128,Encoding.ASCII.GetBytes(_key),Encoding.ASCII.GetBytes(_iv));
         ILoaderBuilder loaderBuilder = new CustomBundleLoaderBuilder (new Uri(BundleUtil.GetReadOnlyDirectory()), false, cryptograph);
         IBundleManager manager = new BundleManager(manifest, loaderBuilder);
-        _resources = new BundleResources(pathParser, manager);
-
-		return _resources;
+		return new BundleResources(pathParser, manager);
     }
 
 	void InitStat()

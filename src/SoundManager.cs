@@ -45,12 +45,12 @@ public class SoundManager : MonoBehaviour {
 
         // The prefix before the first underscore picks the bundle, so "Level_Sounds" is loaded
         // from "audio/prefabs/level".
-        string[] strArr = name.Split('_');
-        IBundle bundle = _bundleManager.GetBundle("audio/prefabs/" + strArr[0].ToLower());
-        var loadClip = bundle.LoadAsset<GameObject>("07.Audio/Prefabs/" + name + ".prefab");
-        GameObject instance = Instantiate(loadClip) as GameObject;
+        string[] nameParts = name.Split('_');
+        IBundle bundle = _bundleManager.GetBundle("audio/prefabs/" + nameParts[0].ToLower());
+        var holderPrefab = bundle.LoadAsset<GameObject>("07.Audio/Prefabs/" + name + ".prefab");
+        GameObject holderObject = Instantiate(holderPrefab);
 
-        return instance.GetComponent<AudioClipsHolder>();
+        return holderObject.GetComponent<AudioClipsHolder>();
     }
 
     /// <summary>
@@ -87,23 +87,23 @@ public class SoundManager : MonoBehaviour {
     }
 
     public void PlayAudio(int soundId, float delay = 0, bool isLoop = false) {
-        string musicName = TSingleton<TableDB>.Singleton.SoundFileTable[soundId].m_SoundName;
+        string soundName = TSingleton<TableDB>.Singleton.SoundFileTable[soundId].m_SoundName;
         if(_commonAudioClips == null){
             Debug.Log("_commonAudioClips null!");
             return;
         }
-        if (musicName == null) {
-            Debug.Log("Sound Name null: " + musicName);
+        if (soundName == null) {
+            Debug.Log("Sound Name null: " + soundName);
             return;
         }
        
-        AudioClip clip = _commonAudioClips.TryGetAudioClip(musicName);
+        AudioClip clip = _commonAudioClips.TryGetAudioClip(soundName);
         if (clip == null)
         {
 
             // Falls back to the scene holder, when one is loaded, if the common one lacks the clip.
             if (_sceneAudioClips != null)
-                clip =  _sceneAudioClips.TryGetAudioClip(musicName);
+                clip =  _sceneAudioClips.TryGetAudioClip(soundName);
         }
         if (clip != null) {
             // With a delay, the clip is played once after it at full volume, if sound is on; the
@@ -125,33 +125,33 @@ public class SoundManager : MonoBehaviour {
                 }
             }
         } else {
-            Debug.LogErrorFormat("clip {0} is null",musicName);
+            Debug.LogErrorFormat("clip {0} is null",soundName);
         }
     }
 
     public AudioClip GetAudioClip(int soundid)
     {
-        string musicName = TSingleton<TableDB>.Singleton.SoundFileTable[soundid].m_SoundName;
+        string soundName = TSingleton<TableDB>.Singleton.SoundFileTable[soundid].m_SoundName;
 
         if (_sceneAudioClips == null)
         {
             return null;
         }
 
-        if (musicName == null) {
-            Debug.Log("Sound Name null: " + musicName);
+        if (soundName == null) {
+            Debug.Log("Sound Name null: " + soundName);
             return null;
         }
 
         // Lookup order is the reverse of PlayAudio: scene clips first, then common.
-        AudioClip clip = _sceneAudioClips.TryGetAudioClip(musicName);
+        AudioClip clip = _sceneAudioClips.TryGetAudioClip(soundName);
         if (clip == null)
         {
-            clip = _commonAudioClips.TryGetAudioClip(musicName);
+            clip = _commonAudioClips.TryGetAudioClip(soundName);
         }
         if (clip == null)
         {
-            Debug.LogErrorFormat("clip {0} is null", musicName);
+            Debug.LogErrorFormat("clip {0} is null", soundName);
             return null;
         }
 
@@ -172,8 +172,8 @@ public class SoundManager : MonoBehaviour {
         if(_musicName != name)
         {
             //MUSIC_5@ResourcesAssets.audio.assets/resources/07.audio/music/bgm/music5.mp3
-            string[] strArr = name.Split('_');
-            IBundle bundle = _bundleManager.GetBundle("audio/music/" + strArr[1]);
+            string[] nameParts = name.Split('_');
+            IBundle bundle = _bundleManager.GetBundle("audio/music/" + nameParts[1]);
             var loadClip = bundle.LoadAsset<AudioClip>("07.Audio/Music/" + name + ".mp3");
             music.clip = loadClip;
 

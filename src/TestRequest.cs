@@ -3,7 +3,7 @@ using GameNet;
 using BestHTTP;
 
 public class TestRequest : MonoBehaviour {
-    HTTPRequest _restQ;
+    HTTPRequest _httpRequest;
     BaseGameRequest _req;
 
     // Use this for initialization

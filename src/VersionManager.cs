@@ -82,24 +82,24 @@ public class VersionManager
         
         _request.Send();
 
-        _startRequestTimer = Time.time;
-        _onRequestFinish = false;
-        _startRequest = true;
+        _requestStartTime = Time.time;
+        _requestFinished = false;
+        _isRequesting = true;
     }
 
-    private bool _startRequest;
-    private bool _onRequestFinish;
-    private float _startRequestTimer;
+    private bool _isRequesting;
+    private bool _requestFinished;
+    private float _requestStartTime;
 
     public void Update()
     {
-        if (!_startRequest)
+        if (!_isRequesting)
             return;
 
-        if (!_onRequestFinish && Time.time - _startRequestTimer > 25.0f)
+        if (!_requestFinished && Time.time - _requestStartTime > 25.0f)
         {
-            _onRequestFinish = true;
-            _startRequest = false;
+            _requestFinished = true;
+            _isRequesting = false;
 
             _checkFinish(false, false);
         }
@@ -107,11 +107,11 @@ public class VersionManager
 
     private void OnRequestFinish(HTTPRequest request, HTTPResponse response)
     {
-        if (_onRequestFinish == true)
+        if (_requestFinished == true)
             return;
 
-        _startRequest = false;
-        _onRequestFinish = true;
+        _isRequesting = false;
+        _requestFinished = true;
 
         if (response == null)
         {

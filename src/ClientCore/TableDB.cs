@@ -73,65 +73,65 @@ namespace ClientCore
        public void LoadAudioTable()
         {
             // Every audio file is resolved against the same client table path.
-            string strResPlatform = PathUtils.ClientTableWWWPath;
-            AudioEventTable.Load(PathUtils.CombinePath(strResPlatform, "AudioEvent.tab"));
-            AudioActionTable.Load(PathUtils.CombinePath(strResPlatform, "AudioAction.tab"));
-            AudioDefineTable.Load(PathUtils.CombinePath(strResPlatform, "AudioDefine.tab"));
-            AudioFileTable.Load(PathUtils.CombinePath(strResPlatform, "AudioFile_CN.tab"));
-            AudioBusTable.Load(PathUtils.CombinePath(strResPlatform, "AudioBus.tab"));
-            AudioGlobalTable.Load(PathUtils.CombinePath(strResPlatform, "AudioGlobal.tab"));
+            string tablePath = PathUtils.ClientTableWWWPath;
+            AudioEventTable.Load(PathUtils.CombinePath(tablePath, "AudioEvent.tab"));
+            AudioActionTable.Load(PathUtils.CombinePath(tablePath, "AudioAction.tab"));
+            AudioDefineTable.Load(PathUtils.CombinePath(tablePath, "AudioDefine.tab"));
+            AudioFileTable.Load(PathUtils.CombinePath(tablePath, "AudioFile_CN.tab"));
+            AudioBusTable.Load(PathUtils.CombinePath(tablePath, "AudioBus.tab"));
+            AudioGlobalTable.Load(PathUtils.CombinePath(tablePath, "AudioGlobal.tab"));
         }
 
         /// <summary>
         /// Each Load call names the file that feeds one table. If you add a table field, it stays
         /// empty unless a Load line is added here.
         /// </summary>
-        private void _LoadClientTablePath()
+        private void LoadClientTables()
         {
-            string strClient = PathUtils.ClientTableWWWPath;
+            string tablePath = PathUtils.ClientTableWWWPath;
             // Files load one after another in this order. A reader that depends on another table
             // being filled must run after this method returns.
-            GameCofnigTable.Load(PathUtils.CombinePath(strClient, "GameConfig.tab"));
-            SceneConfigTable.Load(PathUtils.CombinePath(strClient, "Scene.tab"));
-            UIConfigTable.Load(PathUtils.CombinePath(strClient, "UIConfig.tab"));
+            GameCofnigTable.Load(PathUtils.CombinePath(tablePath, "GameConfig.tab"));
+            SceneConfigTable.Load(PathUtils.CombinePath(tablePath, "Scene.tab"));
+            UIConfigTable.Load(PathUtils.CombinePath(tablePath, "UIConfig.tab"));
             // Items are read from the _CN variant of the item file.
-            ItemTable.Load(PathUtils.CombinePath(strClient, "Item_CN.tab"));
-            PieceTable.Load(PathUtils.CombinePath(strClient, "Piece.tab"));
-            PieceEffctTable.Load(PathUtils.CombinePath(strClient, "PieceEffect.tab"));
-            ObstacleTable.Load(PathUtils.CombinePath(strClient, "Obstacle.tab"));
-            GoodsTable.Load(PathUtils.CombinePath(strClient, "Goods.tab"));
-            LevelGoldTable.Load(PathUtils.CombinePath(strClient, "levelgold.tab"));
-            ShopTable.Load(PathUtils.CombinePath(strClient, "shop.tab"));
-            ItemsTable.Load(PathUtils.CombinePath(strClient, "Items.tab"));
-            StoryPointTable.Load(PathUtils.CombinePath(strClient, "StoryPoint.tab"));
-            CharactersDialogTable.Load(PathUtils.CombinePath(strClient, "CharactersDialog.tab"));
-            CharactersInfoTable.Load(PathUtils.CombinePath(strClient, "CharactersInfo.tab"));
-            LoadingTable.Load(PathUtils.CombinePath(strClient, "LoadingConfig.tab"));
-            ActivityTable.Load(PathUtils.CombinePath(strClient, "Activity.tab"));
-            NewbieGuideTable.Load(PathUtils.CombinePath(strClient, "NewbieGuide.tab"));
-            StoryPointDialog.Load(PathUtils.CombinePath(strClient, "StoryPointDialog.tab"));
-            Characters.Load(PathUtils.CombinePath(strClient, "Characters.tab"));
-            LevelDifficultTable.Load(PathUtils.CombinePath(strClient, "LevelDifficult.tab"));
-            DifficultControl.Load(PathUtils.CombinePath(strClient, "DifficultControl.tab"));
-            NormalItemTable.Load(PathUtils.CombinePath(strClient, "NormalItem.tab"));
-            PlayerMovePath.Load(PathUtils.CombinePath(strClient, "PlayerMovePath.tab"));
-            DailyRewardTable.Load(PathUtils.CombinePath(strClient, "DailyReward.tab"));
-            FoodsTable.Load(PathUtils.CombinePath(strClient, "Foods.tab"));
-            StepTable.Load(PathUtils.CombinePath(strClient, "Step.tab"));
-            SoundFileTable.Load(PathUtils.CombinePath(strClient, "SoundFile.tab"));
-            IAPTable.Load(PathUtils.CombinePath(strClient, "GameIAP.tab"));
-            RewardImageTable.Load(PathUtils.CombinePath(strClient, "RewardImage.tab"));
-            RestaurantProfitTable.Load(PathUtils.CombinePath(strClient, "RestaurantProfit.tab"));
-            GourmetMachineTable.Load(PathUtils.CombinePath(strClient, "GourmetMachine.tab"));
-            AdTable.Load(PathUtils.CombinePath(strClient, "Ad.tab"));
-            BuyStepPrice.Load(PathUtils.CombinePath(strClient, "BuyStepPrice.tab"));
-            fbUITable.Load(PathUtils.CombinePath(strClient, "fbUI.tab"));
-            CollectingBox.Load(PathUtils.CombinePath(strClient, "CollectingBox.tab"));
-            RandomAction.Load(PathUtils.CombinePath(strClient, "RandomAction.tab"));
-            LevelEffectTable.Load(PathUtils.CombinePath(strClient, "LevelEffect.tab"));
-            BubblePic.Load(PathUtils.CombinePath(strClient, "2DBubblePic.tab"));
+            ItemTable.Load(PathUtils.CombinePath(tablePath, "Item_CN.tab"));
+            PieceTable.Load(PathUtils.CombinePath(tablePath, "Piece.tab"));
+            PieceEffctTable.Load(PathUtils.CombinePath(tablePath, "PieceEffect.tab"));
+            ObstacleTable.Load(PathUtils.CombinePath(tablePath, "Obstacle.tab"));
+            GoodsTable.Load(PathUtils.CombinePath(tablePath, "Goods.tab"));
+            LevelGoldTable.Load(PathUtils.CombinePath(tablePath, "levelgold.tab"));
+            ShopTable.Load(PathUtils.CombinePath(tablePath, "shop.tab"));
+            ItemsTable.Load(PathUtils.CombinePath(tablePath, "Items.tab"));
+            StoryPointTable.Load(PathUtils.CombinePath(tablePath, "StoryPoint.tab"));
+            CharactersDialogTable.Load(PathUtils.CombinePath(tablePath, "CharactersDialog.tab"));
+            CharactersInfoTable.Load(PathUtils.CombinePath(tablePath, "CharactersInfo.tab"));
+            LoadingTable.Load(PathUtils.CombinePath(tablePath, "LoadingConfig.tab"));
+            ActivityTable.Load(PathUtils.CombinePath(tablePath, "Activity.tab"));
+            NewbieGuideTable.Load(PathUtils.CombinePath(tablePath, "NewbieGuide.tab"));
+            StoryPointDialog.Load(PathUtils.CombinePath(tablePath, "StoryPointDialog.tab"));
+            Characters.Load(PathUtils.CombinePath(tablePath, "Characters.tab"));
+            LevelDifficultTable.Load(PathUtils.CombinePath(tablePath, "LevelDifficult.tab"));
+            DifficultControl.Load(PathUtils.CombinePath(tablePath, "DifficultControl.tab"));
+            NormalItemTable.Load(PathUtils.CombinePath(tablePath, "NormalItem.tab"));
+            PlayerMovePath.Load(PathUtils.CombinePath(tablePath, "PlayerMovePath.tab"));
+            DailyRewardTable.Load(PathUtils.CombinePath(tablePath, "DailyReward.tab"));
+            FoodsTable.Load(PathUtils.CombinePath(tablePath, "Foods.tab"));
+            StepTable.Load(PathUtils.CombinePath(tablePath, "Step.tab"));
+            SoundFileTable.Load(PathUtils.CombinePath(tablePath, "SoundFile.tab"));
+            IAPTable.Load(PathUtils.CombinePath(tablePath, "GameIAP.tab"));
+            RewardImageTable.Load(PathUtils.CombinePath(tablePath, "RewardImage.tab"));
+            RestaurantProfitTable.Load(PathUtils.CombinePath(tablePath, "RestaurantProfit.tab"));
+            GourmetMachineTable.Load(PathUtils.CombinePath(tablePath, "GourmetMachine.tab"));
+            AdTable.Load(PathUtils.CombinePath(tablePath, "Ad.tab"));
+            BuyStepPrice.Load(PathUtils.CombinePath(tablePath, "BuyStepPrice.tab"));
+            fbUITable.Load(PathUtils.CombinePath(tablePath, "fbUI.tab"));
+            CollectingBox.Load(PathUtils.CombinePath(tablePath, "CollectingBox.tab"));
+            RandomAction.Load(PathUtils.CombinePath(tablePath, "RandomAction.tab"));
+            LevelEffectTable.Load(PathUtils.CombinePath(tablePath, "LevelEffect.tab"));
+            BubblePic.Load(PathUtils.CombinePath(tablePath, "2DBubblePic.tab"));
             // The StoryPoint extra file loads last, after all other client tables.
-            StoryPointExtraTable.Load(PathUtils.CombinePath(strClient, "StoryPoint_Extra.tab"));
+            StoryPointExtraTable.Load(PathUtils.CombinePath(tablePath, "StoryPoint_Extra.tab"));
           
         }
         /// <summary>
@@ -139,7 +139,7 @@ namespace ClientCore
         /// </summary>
         public void LoadTables()
         {
-            _LoadClientTablePath();
+            LoadClientTables();
         }
       
 

@@ -70,9 +70,9 @@ namespace ClientCore{
 				// Each entry is "column#row". For example, "3#5" gives Point(3, 5). An entry
 				// without '#' throws IndexOutOfRangeException, and a non-numeric part throws
 				// FormatException.
-				string[] piceLines = m_PiecePos[i].Split ('#');
-				int column = int.Parse (piceLines [0]);
-				int row = int.Parse (piceLines [1]);
+				string[] posParts = m_PiecePos[i].Split ('#');
+				int column = int.Parse (posParts [0]);
+				int row = int.Parse (posParts [1]);
 				Point p = new Point (column, row);
 				pieces.Add (p);
 			}
@@ -84,9 +84,9 @@ namespace ClientCore{
 		pieces2 = new List<Point> ();
 			for (int i = 0; i < m_PiecePos2.Length;i++ )  
 			{
-				string[] piceLines = m_PiecePos2[i].Split ('#');
-				int column = int.Parse (piceLines [0]);
-				int row = int.Parse (piceLines [1]);
+				string[] posParts = m_PiecePos2[i].Split ('#');
+				int column = int.Parse (posParts [0]);
+				int row = int.Parse (posParts [1]);
 				Point p = new Point (column, row);
 				pieces2.Add (p);
 			}

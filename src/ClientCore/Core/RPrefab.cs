@@ -17,7 +17,7 @@ namespace ClientCore
                 Debug.LogError(StringUtils.LinkText("No prefab [", folder, "/", name, "]"));
                 return null;
             }
-            GameObject obj = (GameObject)Object.Instantiate(prefab, parent, false);
+            GameObject obj = Object.Instantiate(prefab, parent, false);
             obj.name = name;
             return obj;
         }

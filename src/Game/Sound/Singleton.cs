@@ -15,7 +15,7 @@ public class Singleton<T> where T : MonoBehaviour
             if (_instance == null)
             {
                 GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-                GameObject obj = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject();
+                GameObject obj = prefab != null ? Object.Instantiate(prefab) : new GameObject();
                 obj.name = typeof(T).Name;
                 Object.DontDestroyOnLoad(obj);
                 _instance = obj.GetComponent<T>() ?? obj.AddComponent<T>();
