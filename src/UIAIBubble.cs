@@ -26,7 +26,7 @@ public class UIAIBubble : BaseWindow
 
         // param[1] is a screen point divided by the UI scale factor to get canvas units, then
         // moved 50 units right so the bubble sits beside the point.
-        ancPos = new Vector2((((Vector3)param[1]).x*1f / UIManager.instance.scaleFactor) + 50f,(((Vector3)param[1]).y*1f / UIManager.instance.scaleFactor));
+        ancPos = new Vector2((((Vector3)param[1]).x / UIManager.instance.scaleFactor) + 50f,(((Vector3)param[1]).y / UIManager.instance.scaleFactor));
         rectTran.anchoredPosition = ancPos;
         ShowMes(param[0].ToString());
 	}

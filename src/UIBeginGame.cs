@@ -67,7 +67,7 @@ public class UIBeginGame : BaseWindow
         AdManager.instance.LoadAd(7);
         AdManager.instance.LoadInterstitial(14); 
 		// Ads are requested before the scene load so they can fetch while the scene loads.
-		_gameSceneMgr.LoadScene(2, OnLoadingProgress, OnLoadingCompleted,true);
+		_gameSceneMgr.LoadScene((int)ClientCore.Scene.SceneType.HALL, OnLoadingProgress, OnLoadingCompleted,true);
 		StartCoroutine(LoadTextAni());
 		// The text animation keeps running until this window is destroyed, since it loops forever.
 		_loadedCg = false;

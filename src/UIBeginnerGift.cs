@@ -48,10 +48,10 @@ public class UIBeginnerGift : BaseWindow
         // The show count goes up before the event is sent, so the first show reports 1.
         NewUserShowCount ++;
 
-        Dictionary<StatEventParam, string> param1 = new Dictionary<StatEventParam, string>();
-        param1.Add(StatEventParam.Item_Id, GoodsID.ToString());
-        param1.Add(StatEventParam.Package_Count, NewUserShowCount.ToString());
-        StatManager.instance.Event(StatEvent.OpenNewUserPackage, param1);
+        Dictionary<StatEventParam, string> eventParams = new Dictionary<StatEventParam, string>();
+        eventParams.Add(StatEventParam.Item_Id, GoodsID.ToString());
+        eventParams.Add(StatEventParam.Package_Count, NewUserShowCount.ToString());
+        StatManager.instance.Event(StatEvent.OpenNewUserPackage, eventParams);
 
         GameRecord.Singleton.SaveUser(true);
 

@@ -343,7 +343,7 @@ public class UIGameVictory : BaseWindow
         AllRewardImage.gameObject.SetActive(false);
         AllRewardText.gameObject.SetActive(false);
 
-        LeanTween.moveZ(transform.gameObject, 0f, 1f).setOnComplete(() =>
+        LeanTween.moveZ(gameObject, 0f, 1f).setOnComplete(() =>
         {
             SoundManager.instance.PlayAudio(4);
         });
@@ -356,12 +356,11 @@ public class UIGameVictory : BaseWindow
             LeanTween.moveZ(LinePowerImage.gameObject, 0f, 0)
             .setOnComplete(()=> 
             {
-				GameObject effectObj = null;
-                effectObj = PrefabPoolManager.Singleton.SpawnObject("E_LinePower_Fly", PREFAB_TYPE.EFFECT);
+				GameObject effectObj = PrefabPoolManager.Singleton.SpawnObject("E_LinePower_Fly", PREFAB_TYPE.EFFECT);
                 effectObj.transform.position = xinImage.transform.position;
                 effectObj.transform.SetParent(LinePowerImage.transform.parent);
 
-                Fly(effectObj.gameObject, effectObj.transform.position, LinePowerImage.transform.position);
+                Fly(effectObj, effectObj.transform.position, LinePowerImage.transform.position);
             }).delay = delayLineTime;
         }
 
@@ -371,8 +370,7 @@ public class UIGameVictory : BaseWindow
             LeanTween.moveZ(GoldImage.gameObject, 0f, 0)
              .setOnComplete(() =>
              {
-                 GameObject effectObj = null;
-                 effectObj = PrefabPoolManager.Singleton.SpawnObject("E_Gold_Fly", PREFAB_TYPE.EFFECT);
+                 GameObject effectObj = PrefabPoolManager.Singleton.SpawnObject("E_Gold_Fly", PREFAB_TYPE.EFFECT);
                  foreach (Transform item in effectObj.transform)
                  {
                      item.gameObject.SetActive(true);
@@ -380,7 +378,7 @@ public class UIGameVictory : BaseWindow
                  effectObj.transform.position = AllRewardImage.transform.position;
                  effectObj.transform.SetParent(GoldImage.transform.parent);
 
-                 Fly(effectObj.gameObject, effectObj.transform.position, GoldImage.transform.position);
+                 Fly(effectObj, effectObj.transform.position, GoldImage.transform.position);
              }).delay = delayGoldTime;
         }
 
@@ -398,16 +396,15 @@ public class UIGameVictory : BaseWindow
                     LeanTween.moveZ(GoldImage.gameObject, 0f, 0)
                      .setOnComplete(() =>
                      {
-                         GameObject effectObj = null;
-                         effectObj = PrefabPoolManager.Singleton.SpawnObject("E_Gold_Fly", PREFAB_TYPE.EFFECT);
+                         GameObject effectObj = PrefabPoolManager.Singleton.SpawnObject("E_Gold_Fly", PREFAB_TYPE.EFFECT);
                          foreach (Transform item in effectObj.transform)
                          {
                              item.gameObject.SetActive(true);
                          }
                          effectObj.transform.position = AllRewardImage.transform.position;
-                         effectObj.transform.SetParent(targetPos.transform.parent);
+                         effectObj.transform.SetParent(targetPos.parent);
 
-                         Fly(effectObj.gameObject, effectObj.transform.position, targetPos.position);
+                         Fly(effectObj, effectObj.transform.position, targetPos.position);
                      }).delay = delayGoldTime;
                 }
 

@@ -42,7 +42,7 @@ public class UIGetProfits : BaseWindow
     {
         base.OnCreated();
 
-        personObj.gameObject.SetActive(false);
+        personObj.SetActive(false);
         goldImage.gameObject.SetActive(true);
         itemsObj.SetActive(false);
 
@@ -95,7 +95,7 @@ public class UIGetProfits : BaseWindow
         rewardtype = RewardType.None;
         currencytype = CurrencyType.PROFITS;
 
-        personObj.gameObject.SetActive(true);
+        personObj.SetActive(true);
         if (param.Length > 0)
         {
             goldCount = (int)param[0];
@@ -143,7 +143,7 @@ public class UIGetProfits : BaseWindow
 
     private System.Collections.IEnumerator waitForGet()
     {
-        goldFly.gameObject.SetActive(true);
+        goldFly.SetActive(true);
         if (SceneManager.GetActiveScene().name == "GameScene")
         {
             RewardFly(goldFly, goldFly.transform.position, goldPositionImage.transform.position);
@@ -154,7 +154,7 @@ public class UIGetProfits : BaseWindow
             RewardFly(goldFly, goldFly.transform.position, MainPanelControl.instance.GoldImage.transform.position);
             if (rewardtype != RewardType.None)
             {
-                itemFly.gameObject.SetActive(true);
+                itemFly.SetActive(true);
                 RewardFly(itemFly, itemFly.transform.position, MainPanelControl.instance.StartImage.transform.position);
             }
         }
@@ -208,7 +208,7 @@ public class UIGetProfits : BaseWindow
     {
         base.OnHide();
         if(_chooseCount ==1)
-            personObj.gameObject.SetActive(false);
+            personObj.SetActive(false);
     }
     private void RewardFly(GameObject obj,Vector3 from, Vector3 to)
     {

@@ -115,12 +115,12 @@ public class UISpecialOffer : BaseWindow
             // keeps later shows from logging again until the flag is set elsewhere.
             if (ClientCore.GameRecord.User.IsDayShowSpecialGift)
             {
-                Dictionary<StatEventParam, string> param1 = new Dictionary<StatEventParam, string>();
-                param1.Add(StatEventParam.Item_Id, goodsId.ToString());
+                Dictionary<StatEventParam, string> eventParams = new Dictionary<StatEventParam, string>();
+                eventParams.Add(StatEventParam.Item_Id, goodsId.ToString());
                 // Package_Count is the running total of shows kept in PlayerPrefs. It has already
                 // been incremented above, so the first show reports 1.
-                param1.Add(StatEventParam.Package_Count, SpecailShowCount.ToString());
-                StatManager.instance.Event(StatEvent.OpenSpecialPackage, param1);
+                eventParams.Add(StatEventParam.Package_Count, SpecailShowCount.ToString());
+                StatManager.instance.Event(StatEvent.OpenSpecialPackage, eventParams);
                 ClientCore.GameRecord.User.IsDayShowSpecialGift = false;
                 ClientCore.GameRecord.Singleton.SaveUser(true);
             }
@@ -164,10 +164,10 @@ public class UISpecialOffer : BaseWindow
 
             if (ClientCore.GameRecord.User.IsDayShowGoldGift)
             {
-                Dictionary<StatEventParam, string> param1 = new Dictionary<StatEventParam, string>();
-                param1.Add(StatEventParam.Item_Id, goodsId.ToString());
-                param1.Add(StatEventParam.Package_Count, GoldShowCount.ToString());
-                StatManager.instance.Event(StatEvent.OpenGoldPackage, param1);
+                Dictionary<StatEventParam, string> eventParams = new Dictionary<StatEventParam, string>();
+                eventParams.Add(StatEventParam.Item_Id, goodsId.ToString());
+                eventParams.Add(StatEventParam.Package_Count, GoldShowCount.ToString());
+                StatManager.instance.Event(StatEvent.OpenGoldPackage, eventParams);
                 ClientCore.GameRecord.User.IsDayShowGoldGift = false;
                 ClientCore.GameRecord.Singleton.SaveUser(true);
             }

@@ -80,10 +80,10 @@ namespace ClientCore
                 return null;
             }
             UILayer windowLayer = layer ?? (UILayer)config.layer;
-            GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefab, root.Find(windowLayer.ToString()), false);
-            obj.name = name;
-            obj.SetActive(false);
-            window = obj.GetComponent<BaseWindow>() ?? obj.AddComponent<BaseWindow>();
+            GameObject windowObject = UnityEngine.Object.Instantiate(prefab, root.Find(windowLayer.ToString()), false);
+            windowObject.name = name;
+            windowObject.SetActive(false);
+            window = windowObject.GetComponent<BaseWindow>() ?? windowObject.AddComponent<BaseWindow>();
             window.windowName = name;
             window.layer = windowLayer;
             _windows[name] = window;
