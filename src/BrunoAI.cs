@@ -45,7 +45,7 @@ public class BrunoAI : AbstractCharactor
                     yield return new WaitForSeconds(idleTime);
                     SetAnim(7);
                     yield return new WaitForSeconds(0.5f);
-                    SetAnim(8);
+                    SetAnim((int)AnimSet.Math_PlayPiano);
                     break;
                 //大提琴
                 case (int)BrunoType.Cello:
@@ -54,7 +54,7 @@ public class BrunoAI : AbstractCharactor
                     // playing.
                     list.GetObj("Cello").SetActive(false);
                     yield return new WaitForSeconds(idleTime);
-                    SetAnim(5);
+                    SetAnim((int)AnimSet.Math_PlayCello);
                     list.GetObj("Cello").SetActive(true);
                     break;
                 //手风琴
@@ -69,7 +69,7 @@ public class BrunoAI : AbstractCharactor
                     yield return new WaitForSeconds(idleTime);
                     SetAnim(1);
                     yield return new WaitForSeconds(0.5f);
-                    SetAnim(2);
+                    SetAnim((int)AnimSet.Math_PlyAccordion);
                     list.GetObj("Accordion").SetActive(true);
                     break;
             }

@@ -141,9 +141,9 @@ public class DogAI : FilmInvolvedAI
         // Setting this true stops Update from firing the arrival event again until SetDestination
         // clears it.
         isStop = true;  //狗的终点已经改变但是还有路径残留需要到达新地点。此时促使不触发终结导航。
-        int fun = Random.Range(MinTime, MaxTime);  //狗到达每个地点后在MinTime与MaxTime之间随机选择某一时间作为等待时间
+        int waitTime = Random.Range(MinTime, MaxTime);  //狗到达每个地点后在MinTime与MaxTime之间随机选择某一时间作为等待时间
         // The dog waits at the spot and then sets off for the next one.
-        StartCoroutine(wait(fun, () => SetDestination()));  //等待后执行setDestination()方法
+        StartCoroutine(wait(waitTime, () => SetDestination()));  //等待后执行setDestination()方法
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public class FilmInvolvedAICtrl : MonoBehaviour {
             {
                 // Listeners are called 5 seconds later, and a stop during that time cancels the
                 // call.
-                StartCoroutine(startai());
+                StartCoroutine(StartAIAfterDelay());
             }
         }
     }
@@ -55,16 +55,16 @@ public class FilmInvolvedAICtrl : MonoBehaviour {
             {
                 // Each listener is called separately so that one that throws does not block the
                 // rest, and the failing listener is unregistered.
-                foreach (System.Action t in StopAI.GetInvocationList())
+                foreach (System.Action listener in StopAI.GetInvocationList())
                 {
                     try
                     {
-                        t.Invoke();
+                        listener.Invoke();
                         //第二个角色还没有被创建出来，会有空指针，异常，将异常角色移除
                     }
                     catch
                     {
-                        StopAI -= t;
+                        StopAI -= listener;
                     }
                 }
             }
@@ -83,7 +83,7 @@ public class FilmInvolvedAICtrl : MonoBehaviour {
         }
     }
 
-    IEnumerator startai()
+    IEnumerator StartAIAfterDelay()
     {
         yield return new WaitForSeconds(5f);
         if (StartAI != null)

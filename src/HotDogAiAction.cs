@@ -37,10 +37,10 @@ public class HotDogAiAction : MonoBehaviour {
         //指定点是第4个点
         int waypointIndex = transform.GetComponent<splineMove>().pathContainer.GetWaypointIndex(4);
         //给第4个生成满足条件后添加事件，停止角色自动转弯后执行吃的动作
-        UnityEvent MyEvent = events[waypointIndex];
+        UnityEvent stopEvent = events[waypointIndex];
         // At waypoint 4 the guest stops, faces forward and plays eating pose 1, and the return
         // trip starts 5 seconds later.
-        MyEvent.AddListener(() =>
+        stopEvent.AddListener(() =>
         {
             transform.GetComponent<splineMove>().Pause();
             transform.GetComponent<Transform>().rotation = Quaternion.Euler(0, 0, 0);
@@ -50,9 +50,9 @@ public class HotDogAiAction : MonoBehaviour {
         });
         //添加最后一个点的方法，点删除添加的事件，移除角色
         int endPoint = transform.GetComponent<splineMove>().pathContainer.GetWaypointCount() - 1;
-        UnityEvent MyEvent2 = events[endPoint];
-        MyEvent2.RemoveAllListeners();
-        MyEvent2.AddListener(() =>
+        UnityEvent endEvent = events[endPoint];
+        endEvent.RemoveAllListeners();
+        endEvent.AddListener(() =>
         {
             // This removes the guest's map object and decreases HotDogsCount by one.
             events.RemoveAt(endPoint);
@@ -84,8 +84,8 @@ public class HotDogAiAction : MonoBehaviour {
         transform.GetComponent<Animator>().SetInteger("PlayerAi", -1);
         // Waypoint 12 is where the guest sits down to eat; after another 5 seconds EatAction
         // switches to pose 3.
-        int i = transform.GetComponent<splineMove>().pathContainer.GetWaypointIndex(12);
-        UnityEvent secondEvent = events[i];
+        int waypointIndex = transform.GetComponent<splineMove>().pathContainer.GetWaypointIndex(12);
+        UnityEvent secondEvent = events[waypointIndex];
         secondEvent.AddListener(() =>
         {
             transform.GetComponent<splineMove>().Pause();
@@ -109,8 +109,8 @@ public class HotDogAiAction : MonoBehaviour {
         transform.GetComponent<Animator>().SetBool("PlayerWalk", true);
         // Each call adds another listener at waypoint 22, so repeated calls stack up actions
         // there.
-        int i = transform.GetComponent<splineMove>().pathContainer.GetWaypointIndex(22);
-        UnityEvent secondEvent = events[i];
+        int waypointIndex = transform.GetComponent<splineMove>().pathContainer.GetWaypointIndex(22);
+        UnityEvent secondEvent = events[waypointIndex];
         secondEvent.AddListener(() =>
         {
             transform.GetComponent<splineMove>().Pause();

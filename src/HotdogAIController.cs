@@ -107,7 +107,7 @@ public class HotdogAIController : MonoBehaviour
         GameObject gobj;
         for (int i = 0; i < FoodPrefabs.Length; i++)
         {
-            gobj = (GameObject)Instantiate(FoodPrefabs[i]);
+            gobj = Instantiate(FoodPrefabs[i]);
             gobj.SetActive(false);
             FoodObjs[i] = gobj;
         }
@@ -175,17 +175,17 @@ public class HotdogAIController : MonoBehaviour
         if (ids.Count == 0)
             return;
         // Customers are spawned one second apart, starting after one second.
-        int i = 1;
-        foreach (var item in ids)
+        int delaySeconds = 1;
+        foreach (var id in ids)
         {
-            StartCoroutine(wait(i, () =>
+            StartCoroutine(wait(delaySeconds, () =>
             {
                 //角色从池中拿出，初始化位置信息;
-                CoustomersPool[item].gameObject.SetActive(true);
-                SetSeatInfo(CoustomersPool[item]);
-                CoustomersPool[item].SetInitState();
+                CoustomersPool[id].gameObject.SetActive(true);
+                SetSeatInfo(CoustomersPool[id]);
+                CoustomersPool[id].SetInitState();
             }));
-            i++;
+            delaySeconds++;
         }
     }
 
@@ -199,8 +199,7 @@ public class HotdogAIController : MonoBehaviour
 
     GameObject CreateCharactor(int id)
     {
-        GameObject gobj = ClientCore.RPrefab.instance.Instantiate("Prefabs/Person", ClientCore.TSingleton<ClientCore.TableDB>.Singleton.Characters[id].m_CharacterName);
-        return gobj;
+        return ClientCore.RPrefab.instance.Instantiate("Prefabs/Person", ClientCore.TSingleton<ClientCore.TableDB>.Singleton.Characters[id].m_CharacterName);
     }
 
     void SetSeatInfo(Hotdog_Customer customer)
@@ -253,12 +252,12 @@ public class HotdogAIController : MonoBehaviour
     /// </summary>
     public void ReceptionCustomers()
     {
-        foreach (var item in CoustomersPool)
+        foreach (var pair in CoustomersPool)
         {
-            if (item.Value.gameObject.activeSelf && item.Value.Order)
+            if (pair.Value.gameObject.activeSelf && pair.Value.Order)
             {
-                item.Value.Order = false;
-                item.Value.NextState();
+                pair.Value.Order = false;
+                pair.Value.NextState();
             }
         }
     }

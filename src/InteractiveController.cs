@@ -16,18 +16,18 @@ public class InteractiveController : TSingleton<InteractiveController>
     /// 添加交互物体
     /// </summary>
     /// <param name="_itemID"></param>
-    /// <param name="_component"></param>
-    public void AddItem(int _itemID, InteractiveItem _component)
+    /// <param name="_item"></param>
+    public void AddItem(int _itemID, InteractiveItem _item)
     {
         if(!interactiveItems.ContainsKey(_itemID))
         {
-            interactiveItems.Add(_itemID, _component);
+            interactiveItems.Add(_itemID, _item);
         }
         else
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder("ID已存在，冲突的物体为：");
-            sb.Append(_component.name);
-            sb.Append(_component.transform.position);
+            sb.Append(_item.name);
+            sb.Append(_item.transform.position);
             sb.Append("<->");
             sb.Append(interactiveItems[_itemID].name);
             sb.Append(interactiveItems[_itemID].transform.position);

@@ -12,15 +12,15 @@ public class SetCarWheels : CinemaActorEvent
         // untouched.
         if (ActorTrackGroup.ActorID == 74)
         {
-            var animator = Actor.GetComponentsInChildren<Animator>();
+            var animators = Actor.GetComponentsInChildren<Animator>();
 
-            if (animator != null && animator.Length > 0)
+            if (animators != null && animators.Length > 0)
             {
-                for (int i = 0; i < animator.Length; i++)
+                for (int i = 0; i < animators.Length; i++)
                 {
                     // Every child animator gets the same flag, so false freezes all of them where
                     // they stand and true resumes them.
-                    animator[i].enabled = rotate;
+                    animators[i].enabled = rotate;
                 }
             }
         }

@@ -14,8 +14,8 @@ public class ShowBuyTaskUI : CinemaCamearaEvent
     {
 
         // The window gets Cutscene.Play so that closing it can resume the scene.
-        var a = new Action(Cutscene.Play);
-        var ui = (UIBuyTaskBox)UIManager.instance.ShowWindow("BuyTaskBox", new object[] { a }, UILayer.Popup);
+        var resume = new Action(Cutscene.Play);
+        var ui = (UIBuyTaskBox)UIManager.instance.ShowWindow("BuyTaskBox", new object[] { resume }, UILayer.Popup);
         // After ShowTime seconds the box closes itself, but only while its animator is still
         // enabled.
         StartCoroutine(closeit(()=>{ if(ui.GetComponent<Animator>().enabled) ui.Close(); }));

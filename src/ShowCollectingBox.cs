@@ -12,8 +12,8 @@ public class ShowCollectingBox : CinemaGlobalEvent
     public override void Trigger()
 	{
 		// The window calls this to resume the paused cutscene once it is dismissed.
-		var a = new Action(Cutscene.Play);
-        UIManager.instance.ShowWindow("CollectingBox", new object[] { id, a, num }, UILayer.Popup);
+		var resume = new Action(Cutscene.Play);
+        UIManager.instance.ShowWindow("CollectingBox", new object[] { id, resume, num }, UILayer.Popup);
 		// The scene stays paused until the collecting box invokes the callback.
 		Cutscene.Pause();
     }

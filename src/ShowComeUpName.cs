@@ -11,10 +11,10 @@ public class ShowComeUpName : CinemaGlobalEvent
     {
         // This resolves the Cutscene on the root object at call time rather than using the
         // Cutscene property.
-        var a = new Action(() => {
+        var resume = new Action(() => {
             transform.root.GetComponent<Cutscene>().Play();
         });
-        UIManager.instance.ShowWindow("ComeUPName", new object[] { a}, UILayer.Notice);
+        UIManager.instance.ShowWindow("ComeUPName", new object[] { resume}, UILayer.Notice);
         // The root object must carry a Cutscene component, or both the pause and the resume throw.
         transform.root.GetComponent<Cutscene>().Pause();
     }

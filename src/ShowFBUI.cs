@@ -15,10 +15,10 @@ public class ShowFBUI : CinemaGlobalEvent
     public override void Trigger()
     {
         // The FB window resumes the cutscene through this callback.
-        var a = new Action(Cutscene.Play);
+        var resume = new Action(Cutscene.Play);
         // Argument order is id, callback, then the three animation flags, and the window reads
         // them in this order.
-        UIManager.instance.ShowWindow("FBUI", new object[] { id, a, AdsAnim, CommentShow, CommentAnim}, UILayer.Popup);
+        UIManager.instance.ShowWindow("FBUI", new object[] { id, resume, AdsAnim, CommentShow, CommentAnim}, UILayer.Popup);
         Cutscene.Pause();
     }
 }

@@ -11,10 +11,10 @@ public class ShowFoodsUI : CinemaGlobalEvent
     public override void Trigger()
     {
         // This plays the scene on close, but unlike TakePhotoUI it does not restore the black bar.
-        var a = new Action(Cutscene.Play);
+        var resume = new Action(Cutscene.Play);
         // The unlock is recorded before the window is shown.
         GameRecord.User.UnlockFoods.Add(id);
-        UIManager.instance.ShowWindow("ShowFoods",new object[] { id, a}, UILayer.Notice);
+        UIManager.instance.ShowWindow("ShowFoods",new object[] { id, resume}, UILayer.Notice);
         UIManager.instance.HideWindow("BlackBar");
         Cutscene.Pause();
     }

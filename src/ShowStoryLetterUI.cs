@@ -10,8 +10,8 @@ public class ShowStoryLetterUI : CinemaGlobalEvent
     public override void Trigger()
     {
         // The letter window resumes the scene through this callback.
-        var a = new Action(Cutscene.Play);
-        UIManager.instance.ShowWindow("Story_Letter",new object[] { id, a}, UILayer.Notice);
+        var resume = new Action(Cutscene.Play);
+        UIManager.instance.ShowWindow("Story_Letter",new object[] { id, resume}, UILayer.Notice);
         // The black bar is hidden while the letter is read.
         UIManager.instance.HideWindow("BlackBar");
         // The scene stays paused until the letter is dismissed.

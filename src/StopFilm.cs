@@ -39,11 +39,11 @@ public class StopFilm : CinemaCamearaEvent
             }
         }
         // ActorID must resolve to a map object, or this line throws.
-        GameObject action = MapObjectManager.instance.GetMapObject(ActorID).transform.gameObject;
+        GameObject actor = MapObjectManager.instance.GetMapObject(ActorID).transform.gameObject;
         // AI control returns only to objects that carry a navMove component.
-        if (action.GetComponent<SWS.navMove>() != null)
+        if (actor.GetComponent<SWS.navMove>() != null)
         {
-            action.GetComponent<MariaAiAction>().enabled = true;
+            actor.GetComponent<MariaAiAction>().enabled = true;
         }
         // Film-involved AI start events run last, after the UI and the camera are restored.
         FilmInvolvedAICtrl.instance.ExecuteStartEvent();

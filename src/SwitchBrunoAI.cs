@@ -12,16 +12,16 @@ public class SwitchBrunoAI : CinemaActorEvent
         if (ActorTrackGroup.ActorID == 38)
         {
             // The actor must carry a BrunoAI component, or this throws.
-            BrunoAI action = Actor.GetComponent<BrunoAI>();
+            BrunoAI bruno = Actor.GetComponent<BrunoAI>();
 
             // True starts the looping play and false stops it.
             if (On)
             {
-                action.StartLoopPlay();
+                bruno.StartLoopPlay();
             }
             else
             {
-                action.StopPlay();
+                bruno.StopPlay();
             }
         }
     }
