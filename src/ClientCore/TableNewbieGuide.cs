@@ -73,8 +73,7 @@ namespace ClientCore{
 				string[] posParts = m_PiecePos[i].Split ('#');
 				int column = int.Parse (posParts [0]);
 				int row = int.Parse (posParts [1]);
-				Point p = new Point (column, row);
-				pieces.Add (p);
+				pieces.Add (new Point (column, row));
 			}
 		}
 		// The second position list uses the same "column#row" format and the same failure cases.
@@ -87,8 +86,7 @@ namespace ClientCore{
 				string[] posParts = m_PiecePos2[i].Split ('#');
 				int column = int.Parse (posParts [0]);
 				int row = int.Parse (posParts [1]);
-				Point p = new Point (column, row);
-				pieces2.Add (p);
+				pieces2.Add (new Point (column, row));
 			}
 		}
 		s.Parse (ref m_Rotation); // <- 操作旋转角度
